@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class AiRotateToTimed : AiTask 
+{
+	public Vector3 RotateGoal;
+	private Transform localTransform;
+	public float Speed = 100;
+	public float timer = 1.0f;
+	
+	void Update()
+	{
+        if (!isTaskRunning)
+			return;
+		
+		RotateToGoal();
+		Debug.Log("Timer:" + timer);
+		if(timer > 0)
+		{	timer -= 1.0f * Time.deltaTime;
+			if(timer <= 0)
+				ReportTaskDone();
+		}
+	}
+	
+	public override void Initialize (AiBrain brain) 
+	{
+		base.Initialize(brain);
+		localTransform = brain.transform;
+		enabled = false;
+	}
+	
+	private void RotateToGoal()
+	{
+		Quaternion goalRot = Quaternion.RotateTowards( localTransform.localRotation, Quaternion.Euler(RotateGoal), Speed * Time.deltaTime);
+		localTransform.localRotation = goalRot;
+		
+		if (goalRot.eulerAngles == RotateGoal)
+		{
+			Debug.Log("DONE");
+			ReportTaskDone();
+		}
+	}
+}

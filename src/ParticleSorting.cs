@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ParticleSorting : MonoBehaviour
+{
+		private void Start ()
+		{
+				renderer.sortingLayerName = "Particles";
+
+		}
+}
