@@ -217,7 +217,7 @@ public class DownloadRegionWindow : MonoBehaviour
 	{
 		// Upon successful download
 		Downloader.DownloadMessages msg = (Downloader.DownloadMessages)downloadMessage;
-		if (msg == Downloader.DownloadMessages.Success) {
+		if (msg == Downloader.DownloadMessages.NoIssues) {
 			// Signal that region is available
 			callback();
 			localObject.SetActive(false);

@@ -7,7 +7,7 @@ public class GuiObjective : MonoBehaviour {
 
 	public void Initialize(MissionStyle missionStyle, string objectiveText)
 	{
-		if(missionStyle == MissionStyle.MurderAction)
+		if(missionStyle == MissionStyle.KillAction)
 		{
 			ObjectiveSprite.spriteName = "IngameIcon_Kill";
 		}

@@ -71,7 +71,7 @@ public class MessagePump : MonoBehaviour
 	/// <param name='parameter'>
 	/// Parameter.
 	/// </param>
-	public void SendMsg(string msg, object parameter)
+	public void SendMsg(string msg, object parameter = null)
 	{
 		CleanNullObjects();
 

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProgressSystem;
-using HighscoreSystem;
 
 public class MissionManager : MonoBehaviour {
     public enum GunType {

@@ -341,7 +341,7 @@ public class Player : MonoBehaviour {
 		{
 			if (timeUntilReloadSound == -1)
 			{
-				if (MissionManager.Instance.MissionGuntype == MissionManager.GunType.Pistol)
+				if (MissionManager.Instance.MissionGuntype == MissionManager.GunType.Sniper)
 				{
 					timeUntilReloadSound = fireSpeed - SoundManager.Instance.ArrayOfClips[17].length;
 				}

@@ -1,0 +1,4 @@
+public enum WalkStyle
+{
+    Idle, Shamble, Crawl, Run, Carry
+};

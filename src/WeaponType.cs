@@ -1,0 +1,4 @@
+public enum WeaponType
+{
+    Sniper, Shotgun, AssaultRifle
+};

@@ -1,0 +1,4 @@
+public enum ZombieTypes
+{
+    Male, Female, Fat
+};
