@@ -30,14 +30,17 @@ namespace UnityEngine
 		/// <summary>Every exception a script threw (Unity logs them and goes on).</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
 		public static bool QuitRequested;
+		/// <summary>Stand-ins that keep state of their own (sign-ins, ads) clear it here.</summary>
+		internal static event Action Resetting;
 
-		/// <summary>A fresh engine: every object destroyed, time, input and prefs reset to the data folder.</summary>
+		/// <summary>A fresh engine: every scene object destroyed (assets stay), time, input and prefs reset to the data folder.</summary>
 		public static void Reset(string dataPath)
 		{
-			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null) DestroyNow(go);
-			objects.Clear(); timers.Clear(); routines.Clear(); Errors.Clear(); BundleScenes.Clear();
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.isAsset) DestroyNow(go);
+			timers.Clear(); routines.Clear(); Errors.Clear(); BundleScenes.Clear();
 			pendingLevel = -1; suspended = 0; QuitRequested = false; MakingAssets = false;
-			Time.Reset(); Input.Reset(); Resources.registry.Clear();
+			Time.Reset(); Input.Reset();
+			Resetting?.Invoke();
 			Application.persistentDataPath = dataPath;
 			Application.loadedLevel = 0;
 			PlayerPrefs.Load();
@@ -73,7 +76,8 @@ namespace UnityEngine
 			if (pendingLevel >= 0) { int level = pendingLevel; pendingLevel = -1; LoadScene(level); }
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects() { return objects.Where(go => !go.destroyed && !go.isAsset); }
+		/// <summary>The objects of the scene (not destroyed, not assets).</summary>
+		public static IEnumerable<GameObject> SceneObjects() { return objects.Where(go => !go.destroyed && !go.isAsset); }
 		static IEnumerable<MonoBehaviour> LiveBehaviours()
 		{
 			return objects.Where(go => go.Live).SelectMany(go => go.components.OfType<MonoBehaviour>()).Where(b => !b.destroyed);
