@@ -123,11 +123,12 @@ namespace ZombieSnipe.Example
 			var text = new StringBuilder();
 			text.AppendFormat(CultureInfo.InvariantCulture, "scene {0} ({1}), time {2:0.0}\n", Application.loadedLevel, Application.loadedLevelName, Time.time);
 			text.Append("open: " + string.Join(", ", Scenes.Windows.Where(w => w != null && w.activeInHierarchy).Select(w => w.name)) + "\n");
-			foreach (UIWidget widget in UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(w => w.enabled))
-			{
-				string value = widget is UILabel label ? label.text : (widget as UISprite)?.spriteName;
-				if (!string.IsNullOrEmpty(value)) text.Append("  " + Path(widget.gameObject).Replace("GUI/", "") + ": " + value.Replace("\n", " ") + "\n");
-			}
+			var widgets = UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(w => w.enabled)
+				.Select(w => new { w.gameObject, value = w is UILabel label ? label.text : (w as UISprite)?.spriteName })
+				.Where(w => !string.IsNullOrEmpty(w.value));
+			foreach (var same in widgets.GroupBy(w => Path(w.gameObject).TrimEnd("0123456789".ToCharArray()) + ": " + w.value))
+				text.Append("  " + Path(same.First().gameObject).Replace("GUI/", "") + (same.Count() > 1 ? " (x" + same.Count() + ")" : "")
+					+ ": " + same.First().value.Replace("\n", " ") + "\n");
 			UIAnchor[] anchors = UnityEngine.Object.FindObjectsOfType<UIAnchor>();
 			if (anchors.Length > 0) text.Append("anchors: " + string.Join(", ", anchors.Select(a => a.name + " " + a.relativeOffset.x.ToString("0.0", CultureInfo.InvariantCulture))) + "\n");
 			foreach (UIToggle toggle in UnityEngine.Object.FindObjectsOfType<UIToggle>())

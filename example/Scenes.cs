@@ -292,12 +292,13 @@ namespace ZombieSnipe.Example
 			manager.BulletInterface = Fill(bullets);
 			Fill(manager);
 
-			StartingLevelGui start = Window<StartingLevelGui>("StartingLevel", gui, true);
+			StartingLevelGui start = Add<StartingLevelGui>("StartingLevel", gui);
 			start.ShopGuiObj = shop;
 			start.AmmoContainer = Powerup("AmmoWindow", BuyPowerupWindow.PowerUps.UnlimitedAmmo, gui, shop);
 			start.ReloadContainer = Powerup("ReloadWindow", BuyPowerupWindow.PowerUps.FastReload, gui, shop);
 			start.BoomGunContainer = Powerup("BoomGunWindow", BuyPowerupWindow.PowerUps.FireworksGun, gui, shop);
 			start.LevelInfoContainers = Objects("LevelInfo", start.transform, 1);
+			Windows.Add(start.LevelInfoContainers[0]);
 			start.StarSprites = Many<UISprite>("Star", start.transform, 3);
 			start.CountDownTextures = Enumerable.Range(0, 3).Select(i => new Texture2D(1, 1) { name = "Count_" + (i + 1) }).ToArray();
 			start.ErrorWindowPrefab = Assets.ErrorWindow;
