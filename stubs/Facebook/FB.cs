@@ -10,6 +10,9 @@ public static class FB
 	public static string UserLastName { get; private set; }
 	public static Texture2D UserPicture { get; private set; }
 
+	// a new start of the host: no one logged in
+	static FB() { Engine.Resetting += Logout; }
+
 	public static bool Login()
 	{
 		if (Application.internetReachability == NetworkReachability.NotReachable)

@@ -19,6 +19,12 @@ namespace GooglePlayGames
 		// the saved game of the local player (null until first saved)
 		public static string CloudData;
 
+		// a new start of the host is a new world: no one signed in, nothing kept
+		static PlayGamesPlatform()
+		{
+			Engine.Resetting += delegate { SignOut(); unlocked.Clear(); steps.Clear(); boards.Clear(); CloudData = null; };
+		}
+
 		public static bool Authenticate()
 		{
 			if (Application.internetReachability == NetworkReachability.NotReachable)

@@ -13,6 +13,8 @@ namespace Playscape.Ads
 		public static readonly Interstitials Instance = new Interstitials();
 		public event System.Action<State, Kind> OnDisplayEnded;
 		AdPlayer showing;
+		// a new start of the host: the game subscribes again
+		Interstitials() { Engine.Resetting += delegate { OnDisplayEnded = null; showing = null; }; }
 
 		public void Display(Kind kind, string placement)
 		{
@@ -40,6 +42,7 @@ namespace Playscape.Ads
 
 		public static readonly Videos Instance = new Videos();
 		public event System.Action<State, Kind> OnDisplayEnded;
+		Videos() { Engine.Resetting += delegate { OnDisplayEnded = null; }; }
 
 		public void Display(Kind kind, string placement)
 		{
