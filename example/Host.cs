@@ -123,7 +123,7 @@ namespace ZombieSnipe.Example
 			var text = new StringBuilder();
 			text.AppendFormat(CultureInfo.InvariantCulture, "scene {0} ({1}), time {2:0.0}\n", Application.loadedLevel, Application.loadedLevelName, Time.time);
 			text.Append("open: " + string.Join(", ", Scenes.Windows.Where(w => w != null && w.activeInHierarchy).Select(w => w.name)) + "\n");
-			var widgets = UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(w => w.enabled)
+			var widgets = UnityEngine.Object.FindObjectsOfType<UIWidget>().Where(w => w.enabled && OnScreen(w.transform))
 				.Select(w => new { w.gameObject, value = w is UILabel label ? label.text : (w as UISprite)?.spriteName })
 				.Where(w => !string.IsNullOrEmpty(w.value));
 			foreach (var same in widgets.GroupBy(w => Path(w.gameObject).TrimEnd("0123456789".ToCharArray()) + ": " + w.value))
@@ -133,6 +133,8 @@ namespace ZombieSnipe.Example
 			if (anchors.Length > 0) text.Append("anchors: " + string.Join(", ", anchors.Select(a => a.name + " " + a.relativeOffset.x.ToString("0.0", CultureInfo.InvariantCulture))) + "\n");
 			foreach (UIToggle toggle in UnityEngine.Object.FindObjectsOfType<UIToggle>())
 				text.Append("  [" + (toggle.value ? "x" : " ") + "] " + toggle.name + "\n");
+			string[] buttons = Engine.SceneObjects().Where(go => go.activeInHierarchy && (go.name.EndsWith("Btn") || go.name.EndsWith("Button"))).Select(go => go.name).ToArray();
+			if (buttons.Length > 0) text.Append("buttons: " + string.Join(", ", buttons) + "\n");
 			string[] disabled = UnityEngine.Object.FindObjectsOfType<UIImageButton>().Where(b => !b.isEnabled).Select(b => b.name).ToArray();
 			if (disabled.Length > 0) text.Append("disabled: " + string.Join(", ", disabled) + "\n");
 			if (ScopeMovement.Instance != null)
@@ -142,6 +144,14 @@ namespace ZombieSnipe.Example
 				camera.SendMessage("OnRenderImage", new RenderTexture(), SendMessageOptions.DontRequireReceiver);
 			foreach (SphereGizmo gizmo in UnityEngine.Object.FindObjectsOfType<SphereGizmo>()) gizmo.SendMessage("OnDrawGizmos");
 			return text.ToString();
+		}
+
+		/// <summary>Off screen: under a menu anchor slid aside.</summary>
+		static bool OnScreen(Transform t)
+		{
+			for (; t != null; t = t.parent)
+				if (t.GetComponent<UIAnchor>() != null && Math.Abs(t.GetComponent<UIAnchor>().relativeOffset.x) > 0.75f) return false;
+			return true;
 		}
 
 		/// <summary>The drag (at the current scope speed) that moves the scope onto a point that high above the zombie.</summary>

@@ -169,12 +169,14 @@ namespace ZombieSnipe.Example
 			GooglePlayWindow google = Window<GooglePlayWindow>("GooglePlayWindow", gui, true);
 			google.CenterAnchor = Make("GooglePlayPanel", google.transform, false);
 			Windows[Windows.Count - 1] = google.CenterAnchor;
-			Translated("Login", google.CenterAnchor.transform);
 			Fill(google);
+			Translated("Login", google.LoggedOutContainer.transform);
+			Translated("SignOut", google.LoggedInContainer.transform);
 			FacebookAppWindow facebook = Window<FacebookAppWindow>("FacebookWindow", gui, true);
 			facebook.CenterAnchor = Make("FacebookPanel", facebook.transform, false);
 			Windows[Windows.Count - 1] = facebook.CenterAnchor;
 			Fill(facebook);
+			Translated("Login", facebook.LoggedOutContainer.transform);
 			Fill(Add<StarBoosterGui>("StarBooster", gui));
 		}
 		#endregion
