@@ -169,14 +169,19 @@ namespace ZombieSnipe.Example
 			GooglePlayWindow google = Window<GooglePlayWindow>("GooglePlayWindow", gui, true);
 			google.CenterAnchor = Make("GooglePlayPanel", google.transform, false);
 			Windows[Windows.Count - 1] = google.CenterAnchor;
-			Fill(google);
+			google.LoggedOutContainer = Make("LoggedOut", google.CenterAnchor.transform);
+			google.LoggedInContainer = Make("LoggedIn", google.CenterAnchor.transform, false);
 			Translated("Login", google.LoggedOutContainer.transform);
 			Translated("SignOut", google.LoggedInContainer.transform);
+			Fill(google);
 			FacebookAppWindow facebook = Window<FacebookAppWindow>("FacebookWindow", gui, true);
 			facebook.CenterAnchor = Make("FacebookPanel", facebook.transform, false);
 			Windows[Windows.Count - 1] = facebook.CenterAnchor;
-			Fill(facebook);
+			facebook.LoggedOutContainer = Make("LoggedOut", facebook.CenterAnchor.transform);
+			facebook.LoggedInContainer = Make("LoggedIn", facebook.CenterAnchor.transform, false);
 			Translated("Login", facebook.LoggedOutContainer.transform);
+			facebook.ProfileNameLabel = Add<UILabel>("ProfileNameLabel", facebook.LoggedInContainer.transform);
+			Fill(facebook);
 			Fill(Add<StarBoosterGui>("StarBooster", gui));
 		}
 		#endregion
