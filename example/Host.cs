@@ -117,7 +117,7 @@ namespace ZombieSnipe.Example
 		}
 
 		/// <summary>The screen as text: the scene, open windows, labels, toggles, named sprites, disabled buttons,
-		/// and in a level the drag that puts the scope on each zombie's head and body. Drawing runs here too.</summary>
+		/// and in a level the drag that puts the scope on each zombie's head and body. The editor's gizmos are drawn here.</summary>
 		public string Show()
 		{
 			var text = new StringBuilder();
@@ -140,8 +140,6 @@ namespace ZombieSnipe.Example
 			if (ScopeMovement.Instance != null)
 				foreach (Character zombie in UnityEngine.Object.FindObjectsOfType<Character>().Where(c => c.IsAlive))
 					text.Append("zombie " + zombie.name + ": head " + Aim(zombie, 1.7f) + ", body " + Aim(zombie, 0.9f) + "\n");
-			foreach (Camera camera in UnityEngine.Object.FindObjectsOfType<Camera>())
-				camera.SendMessage("OnRenderImage", new RenderTexture(), SendMessageOptions.DontRequireReceiver);
 			foreach (SphereGizmo gizmo in UnityEngine.Object.FindObjectsOfType<SphereGizmo>()) gizmo.SendMessage("OnDrawGizmos");
 			return text.ToString();
 		}

@@ -134,7 +134,9 @@ namespace ZombieSnipe.Example
 			{
 				manager.FailIfShootingCivilian = false;
 				Character runner = Zombie("Runner", -6, 18);
-				Tasks(runner, Task<AiMoveToWithParticleEnd>(runner, Point("RunnerEnd", 6, 18)));
+				AiMoveToWithParticleEnd run = Task<AiMoveToWithParticleEnd>(runner, Point("RunnerEnd", 6, 18));
+				run.OnlyRunOnce = true;
+				Tasks(runner, run);
 				KillInAreaMission inArea = Mission<KillInAreaMission>(manager);
 				inArea.Target = runner;
 				inArea.transform.position = new Vector3(0, 1, 18);
@@ -178,6 +180,8 @@ namespace ZombieSnipe.Example
 			{
 				Transform[] spawns = { Point("SpawnLeft", -2, 25), Point("SpawnRight", 2, 25) };
 				foreach (Transform spawn in spawns) spawn.rotation = Quaternion.Euler(new Vector3(0, 180, 0));
+				foreach (Transform spawn in spawns) spawn.gameObject.AddComponent<SphereGizmo>();
+				manager.FailIfShootingCivilian = false;
 				FixedSpawningMission spawning = Mission<FixedSpawningMission>(manager);
 				spawning.ArrayOfSpawningMobs = new[] { Assets.Walker };
 				spawning.ArrayOfSpawnPoints = spawns;

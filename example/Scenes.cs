@@ -114,6 +114,7 @@ namespace ZombieSnipe.Example
 			config.AchievementBtnContainers = Objects("AchievementBtns", config.transform, 2);
 			config.ScopeSpeedSlider = Add<UISlider>("ScopeSpeedSlider", config.transform);
 			config.ScopeSpeedSlider.gameObject.AddComponent<BoxCollider>();
+			config.ScopeSpeedSlider.onChange.Add(new EventDelegate(config, "OnScopeSpeedChanged"));
 			config.ShopObj = menu.ShopObj;
 			Translated("Back", config.transform);
 			menu.ConfigWindow = Fill(config).gameObject;
@@ -122,6 +123,8 @@ namespace ZombieSnipe.Example
 			download.BackgroundTextureNames = Assets.BackgroundTextures;
 			download.RateGui = menu.RateUsGui;
 			Fill(download);
+			foreach (GameObject panel in new[] { download.DownloadContainer, download.ErrorContainer, download.NoConnectionContainer, download.AbortDownloadContainer })
+				panel.SetActive(false);
 
 			LevelMenu levels = Add<LevelMenu>("LevelMenu", menu.LevelSelectAnchors[0].transform);
 			levels.SignTextures = Enumerable.Range(0, 10).Select(i => new Texture2D(1, 1) { name = "Sign_" + i }).ToArray();
@@ -262,17 +265,18 @@ namespace ZombieSnipe.Example
 			manager.ObjectiveObj = Assets.Objective;
 			manager.DamageTextObj = Assets.DamageText;
 			manager.InZoneObj = Assets.InZone;
-			SettingsWindowGui settings = Window<SettingsWindowGui>("SettingsWindow", gui);
+			SettingsWindowGui settings = Window<SettingsWindowGui>("SettingsWindow", manager.transform);
 			manager.SettingsWindow = Fill(settings).gameObject;
 			manager.MusicToggle = new[] { Toggle("MusicToggle", settings.transform) };
 			manager.SoundToggle = new[] { Toggle("SoundToggle", settings.transform) };
 			manager.ScopeSpeedSlider = Add<UISlider>("ScopeSpeedSlider", settings.transform);
 			manager.ScopeSpeedSlider.gameObject.AddComponent<BoxCollider>();
+			manager.ScopeSpeedSlider.onChange.Add(new EventDelegate(settings, "OnScopeSpeedChanged"));
 			manager.RetryButton = Button("RetryButton", settings.transform);
 			manager.RetryButton.AddComponent<RetryDisabler>();
 			manager.StarsAddedGui = StarsAdded(gui).gameObject;
 
-			VictoryScreenGui victory = Window<VictoryScreenGui>("VictoryScreen", gui);
+			VictoryScreenGui victory = Window<VictoryScreenGui>("VictoryScreen", manager.transform);
 			OnDone(victory.gameObject.AddComponent<TweenAlpha>(), victory, "OnWindowDoneFading");
 			victory.Stars = Enumerable.Range(0, 3).Select(i => Make("Star_" + i, victory.transform, false)).ToArray();
 			foreach (GameObject star in victory.Stars) OnDone(star.AddComponent<TweenScale>(), victory, "OnStarDone");
@@ -284,7 +288,7 @@ namespace ZombieSnipe.Example
 			victory.CameraShaker = GameObject.Find("Camera").GetComponent<CameraShake>();
 			manager.VictoryScreen = Fill(victory);
 
-			LoseScreenGui lose = Window<LoseScreenGui>("LoseScreen", gui);
+			LoseScreenGui lose = Window<LoseScreenGui>("LoseScreen", manager.transform);
 			OnDone(lose.gameObject.AddComponent<TweenAlpha>(), lose, "OnWindowDoneFading");
 			lose.FailColor = Color.red;
 			lose.FailZombie = Add<EndOfMissionZombie>("FailZombie", lose.transform);

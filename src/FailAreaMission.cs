@@ -27,6 +27,7 @@ public class FailAreaMission : Mission
 						return;
 		
 				targetHasReachedArea = true;
+				CheckIfComplete ();
 		}
 
 }

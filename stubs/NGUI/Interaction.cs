@@ -51,7 +51,14 @@ public class UIToggle : MonoBehaviour
 public class UIProgressBar : MonoBehaviour
 {
 	public static UIProgressBar current;
-	public float value;
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+	[SerializeField] float barValue;
+	// setting the value runs onChange, with this bar as current
+	public float value
+	{
+		get { return barValue; }
+		set { barValue = value; current = this; EventDelegate.Execute(onChange); }
+	}
 }
 
 public class UISlider : UIProgressBar { }
