@@ -287,6 +287,7 @@ namespace ZombieSnipe.Example
 			victory.NextLevelBtn.AddComponent<UIImageButton>();
 			victory.CameraShaker = GameObject.Find("Camera").GetComponent<CameraShake>();
 			manager.VictoryScreen = Fill(victory);
+			victory.NextAreaBtn.SetActive(false);
 
 			LoseScreenGui lose = Window<LoseScreenGui>("LoseScreen", manager.transform);
 			OnDone(lose.gameObject.AddComponent<TweenAlpha>(), lose, "OnWindowDoneFading");
