@@ -140,7 +140,9 @@ namespace UnityEngine
 			try
 			{
 				ParameterInfo[] ps = m.GetParameters();
-				object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
+				Type type = ps.Length == 0 ? null : ps[0].ParameterType;
+				if (arg is IConvertible && type != null && type.IsPrimitive && !type.IsInstanceOfType(arg)) arg = Convert.ChangeType(arg, type);
+				object[] args = ps.Length == 0 ? null : new[] { arg ?? (type.IsValueType ? Activator.CreateInstance(type) : null) };
 				object result = m.Invoke(target, args);
 				if (result is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine);
 			}
