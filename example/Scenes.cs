@@ -82,8 +82,9 @@ namespace ZombieSnipe.Example
 
 		static StarsAddedWindow StarsAdded(Transform gui)
 		{
-			Translated("StarsAdded", Window<StarsAddedWindow>("StarsAddedWindow", gui).transform);
-			return Windows.Last().GetComponent<StarsAddedWindow>();
+			StarsAddedWindow window = Window<StarsAddedWindow>("StarsAddedWindow", gui);
+			Translated("StarsAdded", window.transform);
+			return window;
 		}
 
 		#region main menu
@@ -169,17 +170,17 @@ namespace ZombieSnipe.Example
 			}).ToArray();
 			Fill(daily);
 
-			GooglePlayWindow google = Window<GooglePlayWindow>("GooglePlayWindow", gui, true);
+			GooglePlayWindow google = Add<GooglePlayWindow>("GooglePlayWindow", gui);
 			google.CenterAnchor = Make("GooglePlayPanel", google.transform, false);
-			Windows[Windows.Count - 1] = google.CenterAnchor;
+			Windows.Add(google.CenterAnchor);
 			google.LoggedOutContainer = Make("LoggedOut", google.CenterAnchor.transform);
 			google.LoggedInContainer = Make("LoggedIn", google.CenterAnchor.transform, false);
 			Translated("Login", google.LoggedOutContainer.transform);
 			Translated("SignOut", google.LoggedInContainer.transform);
 			Fill(google);
-			FacebookAppWindow facebook = Window<FacebookAppWindow>("FacebookWindow", gui, true);
+			FacebookAppWindow facebook = Add<FacebookAppWindow>("FacebookWindow", gui);
 			facebook.CenterAnchor = Make("FacebookPanel", facebook.transform, false);
-			Windows[Windows.Count - 1] = facebook.CenterAnchor;
+			Windows.Add(facebook.CenterAnchor);
 			facebook.LoggedOutContainer = Make("LoggedOut", facebook.CenterAnchor.transform);
 			facebook.LoggedInContainer = Make("LoggedIn", facebook.CenterAnchor.transform, false);
 			Translated("Login", facebook.LoggedOutContainer.transform);
