@@ -162,5 +162,8 @@ public class DailyRewardWindow : MonoBehaviour
 		if (!GooglePlay.IsSignedIn) {
 			ProgressManager.AddUnsavedStars(starAmounts);
 		}
+		else {
+			GooglePlay.SaveDataToCloud();
+		}
 	}
 }

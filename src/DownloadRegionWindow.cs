@@ -130,6 +130,9 @@ public class DownloadRegionWindow : MonoBehaviour
 			if (!GooglePlay.IsSignedIn) {
 				ProgressManager.AddUnsavedStars(rewardData.Stars);
 			}
+			else {
+				GooglePlay.SaveDataToCloud();
+			}
 		}
 		else if (rewardData.RewardType == ExpansionManager.RewardTypes.Skin) {
 			SkinManager.UnlockSkin(rewardData.Skin);

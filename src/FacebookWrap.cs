@@ -88,8 +88,11 @@ public class FacebookWrap : MonoBehaviour
         FB.FeedPost("I scored " + score + " in Zombie Snipe!");
     }
 
+    // After a win: the level's best takes in the score just made (HighscoreManager stores it only when the level unloads)
     public void UpdateHighscore(int levelId)
     {
+        ProgressManager.SetScoreForLevel(levelId, (int)Player.Instance.Score);
+
         if (IsSignedIn)
             FB.FeedPost("My best score on level " + levelId + " of Zombie Snipe: " + ProgressManager.GetScoreForLevel(levelId));
     }

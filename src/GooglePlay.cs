@@ -109,8 +109,15 @@ public static class GooglePlay
         if (!IsSignedIn)
             return;
 
-        PlayGamesPlatform.ReportScore(GetLeaderboardId(levelId), ProgressManager.GetScoreForLevel(levelId + 1));
+        ReportScore(levelId + 1, ProgressManager.GetScoreForLevel(levelId + 1));
         callback(PlayGamesPlatform.LoadScores(GetLeaderboardId(levelId), false));
+    }
+
+    // levelId is the level number (ProgressManager's); the board keeps the player's best
+    public static void ReportScore(int levelId, int score)
+    {
+        if (IsSignedIn)
+            PlayGamesPlatform.ReportScore(GetLeaderboardId(levelId - 1), score);
     }
 
     public static void RequestPlayerCenteredScores(int levelId, Action<IScore[]> callback)

@@ -14,6 +14,7 @@ public class HordeSlaughterMission : Mission {
     private int maxSpawns = 10;
 
     private void Update() {
+        if (!MissionManager.Instance.IsMissionStarted) return;
         if (IsComplete) return;
         SpawnMobs();
         UpdateMissionText();

@@ -54,7 +54,7 @@ public class LoadingManager : MonoBehaviour
 
 		Translator.SetStartupLanguage();
 		SkinManager.Initialize();
-		_ = FacebookWrap.Instance;	// starts Facebook and the social network reporting
+		FacebookWrap facebook = FacebookWrap.Instance;	// starts Facebook and the social network reporting
 
 		// The region files load in Downloader's coroutines, which a scene change would stop
 		ExpansionManager.LoadRegionBundlesIfAvailable(OnRegionBundlesLoaded);

@@ -92,9 +92,13 @@ public static class ProgressManager
 		return PlayerPrefs.GetInt("LevelStars_" + levelId, 0);
 	}
 
+	// The stars a level has earned: a worse replay keeps the higher
 	public static void SetNoOfStarsForLevel(int levelId, int stars)
 	{
-		PlayerPrefs.SetInt("LevelStars_" + levelId, stars);
+		if (stars > GetNoOfStarsForLevel(levelId))
+		{
+			PlayerPrefs.SetInt("LevelStars_" + levelId, stars);
+		}
 	}
 
 	public static int GetScoreForLevel(int levelId)
@@ -102,9 +106,14 @@ public static class ProgressManager
 		return PlayerPrefs.GetInt("LevelScore_" + levelId, 0);
 	}
 
+	// The level's best score: a higher one is kept and goes to the level's board
 	public static void SetScoreForLevel(int levelId, int score)
 	{
-		PlayerPrefs.SetInt("LevelScore_" + levelId, score);
+		if (score > GetScoreForLevel(levelId))
+		{
+			PlayerPrefs.SetInt("LevelScore_" + levelId, score);
+			GooglePlay.ReportScore(levelId, score);
+		}
 	}
 
 	public static int GetZombiesKilledForLevel(int levelId)

@@ -198,10 +198,13 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Fact]
-		public void Horde_SurvivingItsTimeWins()
+		public void Horde_SurvivingItsTimeFromTheStartWins()
 		{
-			Host host = InLevel.Enter(6);	// the horde's 40 s run from the level's load
-			host.Wait(30);
+			Host host = InLevel.Enter(6, start: false);
+			host.Wait(42);	// on the level info window nothing spawns and the horde's 40 s do not run
+			Assert.False(InLevel.IsOpen("VictoryScreen"));
+			Assert.DoesNotContain("Walker(Clone)", InLevel.Alive());
+			host.Run("click StartingLevel OnClickingStartBtn\nwait 33");
 			Assert.False(InLevel.IsOpen("VictoryScreen"));
 			host.Wait(12);
 			Assert.True(InLevel.IsOpen("VictoryScreen"));
@@ -253,28 +256,35 @@ namespace ZombieSnipe.Tests
 
 		#region victory
 		[Theory]
-		[InlineData(666, 3)]
-		[InlineData(1000, 2)]
-		[InlineData(2000, 1)]
-		[InlineData(2001, 0)]
-		public void Stars_FromTheScoreShareOfMaxScore(int maxScore, int stars)
+		[InlineData(666, 3, 0)]
+		[InlineData(1000, 2, 3)]	// a worse replay: the level keeps its 3
+		[InlineData(2000, 1, 0)]
+		[InlineData(2001, 0, 0)]
+		public void Stars_FromTheScoreShareOfMaxScore_TheLevelKeepsItsBest(int maxScore, int stars, int best)
 		{
-			Host host = InLevel.Enter(8, loaded: () => MissionManager.Instance.MaxScore = maxScore);
+			Host host = InLevel.Enter(8, loaded: () => { MissionManager.Instance.MaxScore = maxScore; ProgressManager.SetNoOfStarsForLevel(8, best); });
 			host.Shoot("Sleeper");
 			host.Wait(6);
 			Assert.Equal(stars, GuiManager.Instance.VictoryScreen.Stars.Count(s => s.activeSelf));
-			Assert.Equal(stars, ProgressManager.GetNoOfStarsForLevel(8));
+			Assert.Equal(System.Math.Max(stars, best), ProgressManager.GetNoOfStarsForLevel(8));
 			Assert.Equal(stars, ProgressManager.GetStars());
 		}
 
 		[Theory]
 		[InlineData(100, 500)]
 		[InlineData(1000, 1000)]
-		public void Highscore_TheBestIsKeptAndNextLoadsTheNextLevel(int best, int kept)
+		public void Highscore_TheBestIsKeptOnTheBoardAndInThePostAndNextLoadsTheNextLevel(int best, int kept)
 		{
-			Host host = InLevel.Enter(8, progress: 20, loaded: () => ProgressManager.SetScoreForLevel(8, best));
-			host.Shoot("Sleeper");
-			host.Run("wait 3\nclick GuiManager OnPressingNextLevel\nwait 1");
+			Host host = InLevel.Enter(8, progress: 20, loaded: () =>
+			{
+				ProgressManager.SetScoreForLevel(8, best);
+				GooglePlay.SignIn();
+				FacebookWrap.Instance.Login();
+			});
+			string posted = MenuPlay.Capture(() => { host.Shoot("Sleeper"); host.Wait(3); });
+			Assert.Contains("feed post: My best score on level 8 of Zombie Snipe: " + kept + "\n", posted);
+			Assert.Equal(kept, ((PlayGamesScore)PlayGamesPlatform.LoadScores("Level8", false)[0]).value);
+			host.Run("click GuiManager OnPressingNextLevel\nwait 1");
 			Assert.Equal("Level9", Application.loadedLevelName);
 			Assert.Equal(kept, ProgressManager.GetScoreForLevel(8));
 			Assert.Equal(20, ProgressManager.GetProgress());

@@ -264,6 +264,19 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Theory]
+		[InlineData("click DailyRewardWindow OnPressingAcceptBtn", 20)]
+		[InlineData("click Area_2 OnPressingArea\nclick DownloadRegionWindow OnClickingDownload\nwait 3", 10)]
+		public void GooglePlay_ARewardWonWhileSignedInIsInTheCloudAtTheNextSignIn(string reward, int stars)
+		{
+			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetString("LastPlay", MenuPlay.DaysAgo(1)); PlayerPrefs.SetInt("Progress", 20); });
+			GooglePlay.SignIn();
+			host.Run(reward);
+			GooglePlay.SignOut();
+			GooglePlay.SignIn();
+			Assert.Equal(stars, ProgressManager.GetStars());
+		}
+
+		[Theory]
 		[InlineData(true, "String not found [NoSuchKey]")]
 		[InlineData(false, "")]
 		public void Translations_MissingKeyText(bool devMode, string text)
