@@ -155,13 +155,20 @@ namespace ZombieSnipe.Example
 		/// <summary>The drag (at the current scope speed) that moves the scope onto a point that high above the zombie.</summary>
 		static string Aim(Character zombie, float height)
 		{
+			Vector2 drag = DragOnto(zombie.transform.position + Vector3.up * height);
+			return string.Format(CultureInfo.InvariantCulture, "{0:0} {1:0}", drag.x, drag.y);
+		}
+
+		/// <summary>The drag (at the current scope speed) that moves the scope onto a point of the world.</summary>
+		public static Vector2 DragOnto(Vector3 point)
+		{
 			Transform camera = Camera.main.transform;
-			Vector3 local = Quaternion.Inverse(camera.rotation) * (zombie.transform.position + Vector3.up * height - camera.position);
+			Vector3 local = Quaternion.Inverse(camera.rotation) * (point - camera.position);
 			float tan = (float)Math.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad);
 			float x = (local.x / local.z / (tan * Screen.width / Screen.height) + 1) / 2 * Screen.width;
 			float y = (local.y / local.z / tan + 1) / 2 * Screen.height;
 			Vector3 scope = ScopeMovement.Instance.ScopePanel.transform.localPosition;
-			return string.Format(CultureInfo.InvariantCulture, "{0:0} {1:0}", (x - scope.x) / ScopeMovement.DragSpeed, (y - scope.y) / ScopeMovement.DragSpeed);
+			return new Vector2((x - scope.x) / ScopeMovement.DragSpeed, (y - scope.y) / ScopeMovement.DragSpeed);
 		}
 	}
 }

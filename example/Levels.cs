@@ -61,6 +61,7 @@ namespace ZombieSnipe.Example
 			BoxCollider box = zone.gameObject.AddComponent<BoxCollider>();
 			box.size = size;
 			box.isTrigger = true;
+			box.gameObject.layer = 2;	// Ignore Raycast: out of the shots
 			return zone;
 		}
 
@@ -91,6 +92,7 @@ namespace ZombieSnipe.Example
 			BoxCollider box = mission.gameObject.AddComponent<BoxCollider>();
 			box.size = size;
 			box.isTrigger = true;
+			box.gameObject.layer = 2;	// Ignore Raycast: out of the shots
 			return mission;
 		}
 

@@ -2,6 +2,7 @@
 // Options: --data DIR (the device's data folder), --offline, --handheld, --dev (Settings.DevMode), --seed N.
 using System;
 using System.IO;
+using UnityEngine;
 
 namespace ZombieSnipe.Example
 {
@@ -27,6 +28,7 @@ namespace ZombieSnipe.Example
 				Console.WriteLine("> " + line);
 				Console.Write(host.Execute(line));
 			}
+			Engine.Quit();	// the end of input: the player closes the game
 		}
 	}
 }

@@ -156,6 +156,8 @@ namespace ZombieSnipe.Example
 				area.DownloadRegionGui = download;
 				area.ProgressSprites = Many<UISprite>("Progress", area.transform, 10);
 				area.LatestAreaBox = Add<UISprite>("LatestAreaBox", area.transform);
+				area.DownloadSprite = Add<UISprite>("DownloadSprite", area.transform);
+				area.DownloadSprite.spriteName = "LevelSign_Download";
 				return Fill(area);
 			}).ToArray();
 			Fill(menu);

@@ -39,12 +39,8 @@ namespace ZombieSnipe.Tests
 		/// <summary>Drags the scope onto a point that `show` does not list (a trap, a thing), as `show` computes a drag.</summary>
 		public static void AimAt(this Host host, float x, float y, float z)
 		{
-			Transform camera = Camera.main.transform;
-			Vector3 local = Quaternion.Inverse(camera.rotation) * (new Vector3(x, y, z) - camera.position);
-			float tan = (float)Math.Tan(Camera.main.fieldOfView * 0.5f * Mathf.Deg2Rad);
-			Vector3 scope = ScopeMovement.Instance.ScopePanel.transform.localPosition;
-			host.Drag(((local.x / local.z / (tan * Screen.width / Screen.height) + 1) / 2 * Screen.width - scope.x) / ScopeMovement.DragSpeed,
-				((local.y / local.z / tan + 1) / 2 * Screen.height - scope.y) / ScopeMovement.DragSpeed);
+			Vector2 drag = Host.DragOnto(new Vector3(x, y, z));
+			host.Drag(drag.x, drag.y);
 		}
 
 		public static void Shoot(this Host host, string zombie, bool head = true)

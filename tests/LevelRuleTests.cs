@@ -112,6 +112,7 @@ namespace ZombieSnipe.Tests
 			Transform carried = GameObject.Find(trap).transform;
 			Assert.Equal(trap + "Carrier", carried.root.name);
 			host.AimAt(carried.position.x, carried.position.y, carried.position.z);
+			Assert.True(carried.Find("AoeZone").gameObject.activeSelf);	// the zones on the sight line let the scope through
 			host.Run("fire\nwait 0.5");
 			Assert.DoesNotContain(trap + "Carrier", InLevel.Alive());
 			Assert.Equal(600 - 100, Player.Instance.Score);

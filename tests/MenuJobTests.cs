@@ -94,11 +94,13 @@ namespace ZombieSnipe.Tests
 		[Fact]
 		public void Job03_AreaSelect_OpensAreasByProgress_WithProgressMarksAndTheDownloadSign()
 		{
-			Host host = MenuPlay.StartWith(() => PlayerPrefs.SetInt("Progress", 12));
+			Host host = MenuPlay.StartWith(() => PlayerPrefs.SetInt("Progress", 22));
 			string shown = host.Run("click MainMenu OnClickingSelectArea\nwait 2\nshow");
-			Assert.Contains("disabled: Area_2, Area_3", shown);
-			Assert.Contains("Area_1/Progress_2: Region-LevelProgress-Present", shown);
-			Assert.Contains("Area_1/DownloadSprite: ActiveLevelSign_Download", shown);
+			Assert.Contains("disabled: Area_3, Area_4", shown);
+			Assert.Contains("Area_2/Progress_2: Region-LevelProgress-Present", shown);
+			Assert.Contains("Area_2/DownloadSprite: ActiveLevelSign_Download", shown);
+			Assert.Contains("Area_1/DownloadSprite: LevelSign_Download", shown);
+			Assert.DoesNotContain("Area_0/DownloadSprite", shown);
 		}
 
 		[Fact]
@@ -123,19 +125,23 @@ namespace ZombieSnipe.Tests
 		public void Job05_MusicAndSound_ToggleOff_AndStayOffInTheNextRun()
 		{
 			string data = Play.NewDataFolder();
-			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetInt("IsMusicOn", 1); PlayerPrefs.SetInt("IsSoundsOn", 1); }, data);
+			MenuPlay.StartWith(() => { PlayerPrefs.SetInt("IsMusicOn", 1); PlayerPrefs.SetInt("IsSoundsOn", 1); }, data);
+			TextReader input = Console.In;
 			try
 			{
-				host.Run("click MusicBtn OnCheckingMusic\nclick SoundBtn OnCheckingSound");
+				// the example's run, whose end of input closes the game
+				Console.SetIn(new StringReader("wait 1\nclick MusicBtn OnCheckingMusic\nclick SoundBtn OnCheckingSound\n"));
+				MenuPlay.Capture(() => Program.Main(new[] { "--data", data }));
 				Assert.False(SoundManager.IsPlayingMusic);
 				Assert.False(SoundManager.IsPlayingSounds);
-				host = Play.Start(data);
 				Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn"));
 				Assert.Equal(0, PlayerPrefs.GetInt("IsSoundsOn"));
+				Host host = Play.Start(data);
 				Assert.Contains("[x] MusicBtn", host.Execute("show"));
 			}
 			finally
 			{
+				Console.SetIn(input);
 				SoundManager.Instance.ToggleMusic(true);
 				SoundManager.Instance.ToggleSounds(true);
 			}
@@ -144,14 +150,20 @@ namespace ZombieSnipe.Tests
 		[Fact]
 		public void Job06_ExitWindow_HidesOrQuits()
 		{
-			Host host = Play.Start();
+			Host host = MenuPlay.StartWith(() => PlayerPrefs.SetInt("IsMusicOn", 1), handheld: true);
 			ConfigureGuiWindow.IsActive = GooglePlayWindow.IsActive = FacebookAppWindow.IsActive = RateUsWindow.IsActive = false;
 			host.Run("key Escape");
 			Assert.Contains("ExitWindow", MenuPlay.Open(host));
 			host.Run("click ExitWindow OnClickingHideExitWindow");
 			Assert.DoesNotContain("ExitWindow", MenuPlay.Open(host));
-			host.Run("key Escape\nclick ExitWindow OnClickingExitGame");
-			Assert.True(host.Quit);
+			try
+			{
+				string output = MenuPlay.Capture(() => host.Run("click MusicBtn OnCheckingMusic\nkey Escape\nclick ExitWindow OnClickingExitGame"));
+				Assert.True(host.Quit);
+				Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn"));	// the settings are saved as the game quits
+				Assert.Contains("[analytics] variable PlayTime", output);
+			}
+			finally { Play.Start(); SoundManager.Instance.ToggleMusic(true); }	// the music back on for the next tests
 		}
 
 		[Fact]

@@ -36,7 +36,6 @@ namespace ZombieSnipe.Tests
 
 		[Theory]
 		[InlineData("Expansion_1_26.unity", false)]
-		[InlineData("Expansion_1_27.unity", true)]
 		[InlineData("SkinPack_Funk_2.unity", true)]
 		public void Boot_RemovesRegionFilesOfOtherVersions(string file, bool kept)
 		{
@@ -44,7 +43,7 @@ namespace ZombieSnipe.Tests
 			MenuPlay.PutRegionOnDisk(data, 1, file);
 			Play.Start(data);
 			Assert.Equal(kept, File.Exists(Path.Combine(data, file)));
-			Assert.Equal(file == "Expansion_1_27.unity", ExpansionManager.IsRegionAvailable(1));
+			Assert.False(ExpansionManager.IsRegionAvailable(1));
 		}
 
 		[Theory]

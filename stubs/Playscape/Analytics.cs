@@ -29,8 +29,13 @@ namespace Playscape.Analytics
 		public enum WalletResult { Win }
 
 		public static readonly Report Instance = new Report();
-		// sent along with the reports; kept here
-		public readonly Dictionary<string, string> CustomVariables = new Dictionary<string, string>();
+		// sent along with the reports: each one set is written as a line
+		public readonly CustomVariableSet CustomVariables = new CustomVariableSet();
+
+		public class CustomVariableSet
+		{
+			public string this[string key] { set { Write("variable " + key + " " + value); } }
+		}
 
 		static void Write(string line, Dictionary<string, double> values = null)
 		{

@@ -32,7 +32,7 @@ namespace UnityEngine
 			else Debug.LogError("Level " + index + " couldn't be loaded: it is not built in nor in a loaded asset bundle");
 		}
 		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
-		public static void Quit() { Debug.Log("Application.Quit"); Engine.QuitRequested = true; }
+		public static void Quit() { Debug.Log("Application.Quit"); Engine.Quit(); }
 	}
 
 	public static class PlayerPrefs
@@ -59,7 +59,6 @@ namespace UnityEngine
 		static string Get(string key) { string v; return values.TryGetValue(key, out v) ? v : null; }
 
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
 		public static void SetString(string key, string value) { Set(key, value.Replace("\n", "\\n")); }
@@ -122,13 +121,11 @@ namespace UnityEngine
 		static int level = 2;
 		public static int GetQualityLevel() { return level; }
 		public static void SetQualityLevel(int index) { level = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public AudioSource audio { get { return gameObjectRef.audio; } }
 		public Renderer renderer { get { return gameObjectRef.renderer; } }
 		public Collider collider { get { return gameObjectRef.collider; } }
-		public Rigidbody rigidbody { get { return gameObjectRef.rigidbody; } }
 	}
 
 	public class Behaviour : Component

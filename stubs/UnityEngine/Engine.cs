@@ -58,6 +58,15 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) SyncTree(go);
 		}
 
+		/// <summary>The game closes (Application.Quit, or the player closing it): OnApplicationQuit to every live script, then the scene is destroyed.</summary>
+		public static void Quit()
+		{
+			if (QuitRequested) return;
+			QuitRequested = true;
+			foreach (MonoBehaviour mb in LiveBehaviours().Where(b => b.awoken).ToArray()) Call(mb, "OnApplicationQuit", null);
+			foreach (GameObject go in objects.ToArray()) if (go.transform.parent == null && !go.isAsset) DestroyNow(go);
+		}
+
 		/// <summary>Runs one frame of the given length (in unscaled seconds).</summary>
 		public static void Frame(float seconds)
 		{

@@ -16,7 +16,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake;
+		public bool loop;
 		float startedAt = -1f;
 		public float time { get { return startedAt < 0 ? 0 : Time.time - startedAt; } set { startedAt = Time.time - value; } }
 		public bool isPlaying { get { return startedAt >= 0 && clip != null && (loop || Time.time - startedAt < clip.length); } }
@@ -28,7 +28,6 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 		[Serializable] class ClipEvent { public string parameter, method; public int value; public float delay; }
 		[SerializeField] List<ClipEvent> events = new List<ClipEvent>();
 
@@ -48,8 +47,7 @@ namespace UnityEngine
 				}
 		}
 		public void SetTrigger(string name) { Fire(name, 0, true); }
-		public void SetInteger(string name, int value) { ints[name] = value; Fire(name, value, false); }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
+		public void SetInteger(string name, int value) { Fire(name, value, false); }
 	}
 
 	public class Camera : Behaviour
@@ -77,7 +75,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material[] materials = new Material[0];
-		public Material material { get { return materials.Length > 0 ? materials[0] : null; } set { materials = new[] { value }; } }
 		public string sortingLayerName = "Default";
 	}
 

@@ -126,6 +126,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		// the mask of layer 2, "Ignore Raycast", which the casts pass over
+		public const int IgnoreRaycastLayer = 1 << 2;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static HashSet<(Collider2D, Collider2D)> touching2D = new HashSet<(Collider2D, Collider2D)>();
 
@@ -141,7 +143,7 @@ namespace UnityEngine
 		{
 			Vector3 d = direction.normalized;
 			var hits = new List<RaycastHit>();
-			foreach (Collider c in Object.FindObjectsOfType<Collider>().Where(c => c.enabled))
+			foreach (Collider c in Object.FindObjectsOfType<Collider>().Where(c => c.enabled && (1 << c.gameObject.layer & IgnoreRaycastLayer) == 0))
 				if (c.Cast(origin, d, radius, out float t) && t <= maxDistance)
 					hits.Add(new RaycastHit { collider = c, distance = t, point = c.Closest(origin + d * t) });
 			return hits.OrderBy(h => h.distance).ToArray();
