@@ -54,14 +54,16 @@ namespace ZombieSnipe.Example
 			return task;
 		}
 
-		static T Zone<T>(string name, Vector3 position, Vector3 size) where T : Component
+		static T Zone<T>(string name, Vector3 position, Vector3 size) where T : Component { return Zone(Add<T>(name), position, size); }
+
+		/// <summary>Makes the component's object a trigger box there, on layer 2 (Ignore Raycast): out of the shots.</summary>
+		static T Zone<T>(T zone, Vector3 position, Vector3 size) where T : Component
 		{
-			T zone = Add<T>(name);
 			zone.transform.position = position;
 			BoxCollider box = zone.gameObject.AddComponent<BoxCollider>();
 			box.size = size;
 			box.isTrigger = true;
-			box.gameObject.layer = 2;	// Ignore Raycast: out of the shots
+			box.gameObject.layer = 2;
 			return zone;
 		}
 
@@ -87,13 +89,7 @@ namespace ZombieSnipe.Example
 
 		static T Mission<T>(MissionManager manager, Vector3 position, Vector3 size, Mission.MissionType type) where T : Mission
 		{
-			T mission = Mission<T>(manager, type);
-			mission.transform.position = position;
-			BoxCollider box = mission.gameObject.AddComponent<BoxCollider>();
-			box.size = size;
-			box.isTrigger = true;
-			box.gameObject.layer = 2;	// Ignore Raycast: out of the shots
-			return mission;
+			return Zone(Mission<T>(manager, type), position, size);
 		}
 
 		public static void Build(int level, MissionManager manager, NarrativeRadio radio)
