@@ -361,7 +361,8 @@ public class Downloader : MonoBehaviour
 			}
 			Debug.Log (fileName + " has been successfully been loaded to the memory.");
 		}
-		isDownloading = false;
+		if(fileId == fileToDownload)
+			isDownloading = false;
 	}
 
 	private void EnqueueCallback(string id, Action<int, UnityEngine.Object[]> callback)

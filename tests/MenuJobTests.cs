@@ -217,10 +217,15 @@ namespace ZombieSnipe.Tests
 			Assert.DoesNotContain("RateUsWindow", MenuPlay.Open(host));
 		}
 
-		[Fact]
-		public void Job11_DownloadAnArea_MakesItPlayableAndGivesItsGift()
+		[Theory]
+		[InlineData("")]
+		[InlineData("click MainMenu OnClickingShowShop\nclick Shop OnPressingSkinsTab\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick UseSkinBtn OnPressingUseSkin\nclick Shop OnPressingClose")]	// a skin pack loading from disk meanwhile
+		public void Job11_DownloadAnArea_MakesItPlayableAndGivesItsGift(string before)
 		{
-			Host host = MenuPlay.StartWith(() => PlayerPrefs.SetInt("Progress", 10));
+			string data = Play.NewDataFolder();
+			File.Copy(Path.Combine(AppContext.BaseDirectory, "cdn", "SkinPack_Funk_2.unity"), Path.Combine(data, "SkinPack_Funk_2.unity"));
+			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetInt("Progress", 10); PlayerPrefs.SetInt("Skin_3", 1); PlayerPrefs.SetInt("Skin_11", 1); PlayerPrefs.SetInt("CurrentSkin", 11); }, data);
+			host.Run(before);
 			host.Run("click MainMenu OnClickingSelectArea\nclick Area_1 OnPressingArea\nclick DownloadRegionWindow OnClickingDownload\nwait 3");
 			Assert.DoesNotContain("DownloadRegionWindow", MenuPlay.Open(host));
 			Assert.DoesNotContain("Area_1/DownloadSprite", host.Execute("show"));
