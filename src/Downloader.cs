@@ -183,7 +183,7 @@ public class Downloader : MonoBehaviour
 		{
 			return;
 		}
-		callbacks.Add (skinFileName, callback);
+		EnqueueCallback (skinFileName, callback);
 		SetupDownload (skinFileName);
 	}
 

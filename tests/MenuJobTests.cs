@@ -20,6 +20,9 @@ namespace ZombieSnipe.Tests
 			return Play.Start(data, offline, handheld, devMode);
 		}
 
+		/// <summary>From the shop: the owned Funk skin (four after the worn Santa) put on, the shop closed.</summary>
+		public const string WearFunk = "click MainMenu OnClickingShowShop\nclick Shop OnPressingSkinsTab\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick UseSkinBtn OnPressingUseSkin\nclick Shop OnPressingClose";
+
 		public static string DaysAgo(int days) { return DateTime.Today.AddDays(-days).ToString("yy-MM-dd"); }
 
 		public static void PutRegionOnDisk(string data, int region, string name = null)
@@ -219,7 +222,7 @@ namespace ZombieSnipe.Tests
 
 		[Theory]
 		[InlineData("")]
-		[InlineData("click MainMenu OnClickingShowShop\nclick Shop OnPressingSkinsTab\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick UseSkinBtn OnPressingUseSkin\nclick Shop OnPressingClose")]	// a skin pack loading from disk meanwhile
+		[InlineData(MenuPlay.WearFunk)]	// a skin pack loading from disk meanwhile
 		public void Job11_DownloadAnArea_MakesItPlayableAndGivesItsGift(string before)
 		{
 			string data = Play.NewDataFolder();

@@ -108,6 +108,16 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Fact]
+		public void Download_ASkinDownloadAbortedInTheAreaWindowCanBeAskedAgain()
+		{
+			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetInt("Progress", 10); PlayerPrefs.SetInt("Skin_3", 1); PlayerPrefs.SetInt("Skin_11", 1); PlayerPrefs.SetInt("CurrentSkin", 11); });
+			host.Run(MenuPlay.WearFunk + "\nclick MainMenu OnClickingSelectArea\nclick Area_1 OnPressingArea\nclick DownloadRegionWindow OnClickingDownload");
+			host.Run("click DownloadRegionWindow OnClickingClose\nclick DownloadRegionWindow OnClickingAbortDownload\nwait 1");
+			host.Run(MenuPlay.WearFunk.Replace("\nclick Shop OnPressingClose", "\nwait 2"));
+			Assert.Equal(SkinManager.Skins.Funk, SkinManager.CurrentSkin);
+		}
+
+		[Fact]
 		public void RateUs_NotShownOffLine()
 		{
 			MenuPlay.NewRateUsSession();
