@@ -25,6 +25,7 @@ public class Character : MonoBehaviour
 	private Transform meltingMesh;
 	
 	private GameObject graphicalMesh;
+	private SkinManager.Skins meshSkin;
 	private Material originalMaterial;
 		
 	private List<Rigidbody> listOfRigidBodies = new List<Rigidbody>();
@@ -73,6 +74,7 @@ public class Character : MonoBehaviour
 				currentSkin = SkinManager.Skins.Default;
 
 		}
+		meshSkin = currentSkin;
 		
 		if (SkinLoader.GotSkinInMemory(currentSkin) == false)
 		{
@@ -345,16 +347,16 @@ public class Character : MonoBehaviour
 	{
 		if (statusId != 0)
 		{
-			Debug.LogError("Error! Could not load skin: " + SkinManager.CurrentSkin + " Type: " + ZombieType);
+			Debug.LogError("Error! Could not load skin: " + meshSkin + " Type: " + ZombieType);
 			gameObject.SetActive(false);
 		}
 		else
 		{
-			GameObject skin = SkinLoader.GetSkinFromMemory(SkinManager.CurrentSkin, ZombieType);
+			GameObject skin = SkinLoader.GetSkinFromMemory(meshSkin, ZombieType);
 			
 			if (skin == null)
 			{
-				Debug.LogError("Error! Could not load skin: " + SkinManager.CurrentSkin + " Type: " + ZombieType);
+				Debug.LogError("Error! Could not load skin: " + meshSkin + " Type: " + ZombieType);
 				gameObject.SetActive(false);
 			}
 			else
