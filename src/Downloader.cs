@@ -361,6 +361,7 @@ public class Downloader : MonoBehaviour
 			}
 			Debug.Log (fileName + " has been successfully been loaded to the memory.");
 		}
+		file.Dispose();
 		if(fileId == fileToDownload)
 			isDownloading = false;
 	}
