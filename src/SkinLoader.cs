@@ -98,6 +98,11 @@ public static class SkinLoader
 
             if (loadedSkins.ContainsKey(skinId))
             {
+                if (callback != null)
+                {
+                    callback(0);
+                }
+
                 return;
             }
 
