@@ -60,6 +60,7 @@ public class Character : MonoBehaviour
 	{
 		if (graphicalMesh != null)
 		{
+			graphicalMesh.transform.parent = null;
 			Destroy(graphicalMesh);
 			listOfRigidBodies.Clear();
 		}
@@ -114,7 +115,10 @@ public class Character : MonoBehaviour
 		ZombieManager.Instance.RemoveZombie(this);
 		
 		if (inZoneObject != null)
-			Destroy(inZoneObject);
+		{
+			inZoneObject.Deactivate();
+			inZoneObject = null;
+		}
 		
 		GooglePlay.ReportAchievement(GooglePlay.Achievements.ZombieKiller);
 		GooglePlay.IncreaseAchievementProgress(GooglePlay.Achievements.ZombieSlayer);
@@ -138,7 +142,10 @@ public class Character : MonoBehaviour
 		ZombieManager.Instance.RemoveZombie(this);
 		
 		if (inZoneObject != null)
-			Destroy(inZoneObject);
+		{
+			inZoneObject.Deactivate();
+			inZoneObject = null;
+		}
 	}
 	
 	public void SpawnDamageText(int comboCount, DamageTextGui.ScoreType scoreType)
@@ -313,9 +320,9 @@ public class Character : MonoBehaviour
 			float distance = Vector3.Distance(listOfRigidBodies[i].transform.position, point);
 			distance = Mathf.Min(distance, 1f);
 			
-			vector += Vector3.up * 0.15f;
+			Vector3 jointVector = vector + Vector3.up * 0.15f;
 			
-			listOfRigidBodies[i].AddForce(force * (1 - distance) * vector, ForceMode.Impulse);
+			listOfRigidBodies[i].AddForce(force * (1 - distance) * jointVector, ForceMode.Impulse);
 		}
 	}
 	

@@ -115,7 +115,7 @@ public class Downloader : MonoBehaviour
 		}
 		
 		// Check if Expansion folder is already structured. If no, create a base for the files to store.
-		if(!Directory.Exists(diskLocation))
+		if(diskLocation != null && !Directory.Exists(diskLocation))
 		{
 			Directory.CreateDirectory(diskLocation);
 			Debug.Log ("Creating folder structure for expansion files (Downloader.cs)");
@@ -159,7 +159,7 @@ public class Downloader : MonoBehaviour
 		}
 		
 		// Check if Expansion folder is already structured. If no, create a base for the files to store.
-		if(!Directory.Exists(diskLocation))
+		if(diskLocation != null && !Directory.Exists(diskLocation))
 		{
 			Directory.CreateDirectory(diskLocation);
 			Debug.Log ("Creating folder structure for expansion files (Downloader.cs)");
@@ -212,7 +212,7 @@ public class Downloader : MonoBehaviour
 		{
 			if (files[i] != null && File.Exists(files[i].FullName))
 			{				
-				bool compare = false;
+				bool compare = files[i].Name.Contains("SkinPack_");
 				for(int j = 0; j < filesToSave.Length; j++)
 				{
 					if(files[i].Name == filesToSave[j])

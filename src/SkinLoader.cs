@@ -185,7 +185,7 @@ public static class SkinLoader
         foreach (UnityEngine.Object prefab in prefabs)
         {
             string[] splitName = prefab.name.Split(new char[] { '_' });
-            loadedSkins.Add(splitName[0] + "_" + splitName[1], prefab as GameObject);
+            loadedSkins[splitName[0] + "_" + splitName[1]] = prefab as GameObject;
             Debug.Log("Loaded " + splitName[0] + "_" + splitName[1] + " to memory.");
         }
 
