@@ -170,6 +170,9 @@ public class HighscoreManager : MonoBehaviour
 		//If rank is 6th and below
 		if(entry.rank < 6) return; //No need to update the values
 
+		// Keep the local best if the server has not got it yet
+		PlayGamesScore localScore = currentScore;
+		entry.value = Math.Max(entry.value, localScore.value);
 		currentScore = entry;
 		highscoreList[3] = playerCenteredScores[0];
 		highscoreList[4] = entry;
