@@ -170,12 +170,13 @@ public class HighscoreManager : MonoBehaviour
 		//If rank is 6th and below
 		if(entry.rank < 6) return; //No need to update the values
 
-		// Keep the local best if the server has not got it yet
+		// Keep the local best if the server has not got it yet, and drop the old local entry
 		PlayGamesScore localScore = currentScore;
 		entry.value = Math.Max(entry.value, localScore.value);
 		currentScore = entry;
 		highscoreList[3] = playerCenteredScores[0];
 		highscoreList[4] = entry;
+		highscoreList.Remove(localScore);
 		
 		MessagePump.Instance.SendMsg("OnHighscoreUpdated");
 	}

@@ -292,6 +292,17 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Fact]
+		public void Highscore_APlayerBelowTheTopFiveIsListedOnceWithTheLocalBest()
+		{
+			InLevel.Enter(8, start: false, loaded: () => { ProgressManager.SetScoreForLevel(8, 1000); GooglePlay.SignIn(); });
+			string me = GooglePlay.CurrentUserId;
+			GameObject manager = HighscoreManager.Instance.gameObject;
+			manager.SendMessage("OnReceivedTopScores", new[] { "a", "b", "c", "d", "e" }.Select((id, i) => new PlayGamesScore(id, "Level8", 0, i + 1, 5000 - 500 * i, id)).ToArray());
+			manager.SendMessage("OnReceivedPlayerCenteredScores", new[] { new PlayGamesScore("e", "Level8", 0, 5, 3000, "e"), new PlayGamesScore(me, "Level8", 0, 6, 900, me) });
+			Assert.Equal(1000, HighscoreManager.Instance.HighscoreList.Single(s => s.userID == me).value);
+		}
+
+		[Fact]
 		public void AreaGift_TheAreasLastLevelUnlocksTheSkinAndLeadsToTheNextArea()
 		{
 			Host host = InLevel.Enter(10);
