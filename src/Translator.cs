@@ -772,6 +772,7 @@ public static class Translator{
 		swedishDict.Add("VideoForFireworks", "Kolla på en video för att aktivera Fyrverkeribazookan!"); 
 		swedishDict.Add("BonusChance", "Bonuschans!\nTitta på en videoreklam nu för att få 50 bonusstjärnor!");
 		swedishDict.Add("RevengeFireworks", "Titta på en video för att försöka igen med Fyrverkeribazookan!"); 
+		swedishDict.Add("VideoError", "Ingen video tillgänglig just nu, kom tillbaka snart!");
 		swedishDict.Add("Italian", "Italienska");
 		
 		//-------------- Spanish --------------//
