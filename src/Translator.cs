@@ -450,7 +450,7 @@ public static class Translator{
 		//----------------- German Dict -------------------//
 		
 		germanDict.Add("CheckingFiles", "Prüfen der Spieldateien...");
-		germanDict.Add("Login", "Abmelden");
+		germanDict.Add("Login", "Anmelden");
 		germanDict.Add("SignOut", "Sign Out");
 		germanDict.Add("VisitUs", "Besuche uns");
 		germanDict.Add("Back", "Zurück");

@@ -293,5 +293,14 @@ namespace ZombieSnipe.Tests
 			Play.Start(devMode: devMode);
 			Assert.Equal(text, Translator.GetText("NoSuchKey"));
 		}
+
+		[Fact]
+		public void Translations_GermanLogInSaysLogIn_SwedishHasTheVideoError()
+		{
+			Host host = MenuPlay.StartWith(() => PlayerPrefs.SetInt("Language", (int)Translator.Languages.German));
+			Assert.Contains("LoggedOut/LoginLabel: Anmelden", host.Run("click GooglePlayWindow Toggle\nshow"));
+			Translator.ChangeLanguage(Translator.Languages.Swedish);
+			Assert.NotEqual("", Translator.GetText("VideoError"));
+		}
 	}
 }
