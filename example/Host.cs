@@ -40,16 +40,23 @@ namespace ZombieSnipe.Example
 		{
 			string[] words = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0 || words[0].StartsWith("#")) return "";
-			switch (words[0])
+			try
 			{
-				case "wait": Wait(Number(words[1])); return "";
-				case "click": return Click(words[1], words[2], words.Length > 3 ? Number(words[3]) : (float?)null);
-				case "send": return Send(words[1], words[2], words.Length > 3 ? words[3] : null);
-				case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Wait(2 * FrameLength); return "";
-				case "drag": Drag(Number(words[1]), Number(words[2])); return "";
-				case "fire": return Fire();
-				case "show": return Show();
-				default: return "unknown command: " + words[0] + "\n";
+				switch (words[0])
+				{
+					case "wait": Wait(Number(words[1])); return "";
+					case "click": return Click(words[1], words[2], words.Length > 3 ? Number(words[3]) : (float?)null);
+					case "send": return Send(words[1], words[2], words.Length > 3 ? words[3] : null);
+					case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Wait(2 * FrameLength); return "";
+					case "drag": Drag(Number(words[1]), Number(words[2])); return "";
+					case "fire": return Fire();
+					case "show": return Show();
+					default: return "unknown command: " + words[0] + "\n";
+				}
+			}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+			{
+				return "bad command: " + line + " (" + e.Message + ")\n";
 			}
 		}
 

@@ -71,17 +71,17 @@ public class DailyRewardWindow : MonoBehaviour
         int currentDayPlay2         = System.Convert.ToInt32(currentDayPlay[2]);
 
 		// Check year. One new year
-		if (currentYearPlay > lastYearPlayed && lastDayPlayed2 == 31) 
+		if (currentYearPlay == lastYearPlayed + 1 && lastMonthPlayed == 12 && lastDayPlayed2 == 31 && currentMonthPlay == 1 && currentDayPlay2 == 1) 
         {
 			giveBonus = true;
 		}
 		// Check month. Month gone by
-		else if(currentMonthPlay > lastMonthPlayed && IsLastDayOfMonth(lastMonthPlayed, lastDayPlayed2)) 
+		else if(currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed + 1 && currentDayPlay2 == 1 && IsLastDayOfMonth(lastMonthPlayed, lastDayPlayed2)) 
         {
 			giveBonus = true;
 		}
 		// Check day. One new day
-		else if (currentDayPlay2 - lastDayPlayed2 == 1)
+		else if (currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed && currentDayPlay2 - lastDayPlayed2 == 1)
         {
 			giveBonus = true;
 		}

@@ -24,6 +24,12 @@ public class GooglePlayWindow : MonoBehaviour
             GooglePlay.SignIn();
     }
 
+    private void OnDestroy()
+    {
+        GooglePlay.LoggedInCallback -= UpdateWindowState;
+        GooglePlay.SignOutCallback -= UpdateWindowState;
+    }
+
     private void Update()
     {
         if (!CenterAnchor.activeSelf)

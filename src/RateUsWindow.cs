@@ -33,9 +33,10 @@ public class RateUsWindow : PopInWindow
         int hasRated = PlayerPrefs.GetInt("HasRated", 0);
 
         if (hasRated == 0)
+        {
             gameObject.SetActive(true);
-
-        AnalyticsManager.ReportRateUsDialogShow();
+            AnalyticsManager.ReportRateUsDialogShow();
+        }
         IsActive = hasRated == 0;
     }
 

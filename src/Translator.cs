@@ -327,7 +327,7 @@ public static class Translator{
 		italianDict.Add("DemonBody", "Zombi demoni!");
 		italianDict.Add("DevBody", "Bluefin Works come zombi!");
 		italianDict.Add("FiftyLevelsBody", "Premiato per aver completato 50 livelli.");
-		italianDict.Add("HundredLevelsBody", "Premiato per aver completato 50 livelli.");
+		italianDict.Add("HundredLevelsBody", "Premiato per aver completato 100 livelli.");
 		italianDict.Add("SnipeBody", "Zombi di Zombie Snipe!");
 		italianDict.Add("SummerBody", "Zombi d’estate!");
 
@@ -347,7 +347,7 @@ public static class Translator{
 		russianDict.Add("VisitUs", "Посетите нас");
 		russianDict.Add("Back", "Назад");
 		russianDict.Add("ThankYou", "Спасибо!");
-		russianDict.Add("Use", "Спасибо!");
+		russianDict.Add("Use", "Использовать");
 		russianDict.Add("StarsAdded", "Добавлены звезды");
 		russianDict.Add("DownloadRegionError", "Обнаружено вмешательство зомби.\n\nПодождите минуту и повторите попытку.");
 		russianDict.Add("DownloadRegionAbort", "Отменить\nзагрузку?");
@@ -868,7 +868,7 @@ public static class Translator{
 		spanishDict.Add("DemonBody", "Zombies Demonio");
 		spanishDict.Add("DevBody", "Bluefin Works como Zombies");
 		spanishDict.Add("FiftyLevelsBody", "Recompensado por completar 50 niveles.");
-		spanishDict.Add("HundredLevelsBody", "Recompensado por completar 50 niveles.");
+		spanishDict.Add("HundredLevelsBody", "Recompensado por completar 100 niveles.");
 		spanishDict.Add("SnipeBody", "¡Zombies Zombie Snipe!");
 		spanishDict.Add("SummerBody", "Zombies de Verano");
 
