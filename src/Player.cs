@@ -311,7 +311,7 @@ public class Player : MonoBehaviour {
 	}
 
 	private RaycastHit[] SortHits(RaycastHit[] hits) {
-		List<RaycastHit> listOut = hits.ToList().OrderBy(a => Vector3.Distance(screenRay.origin, a.transform.position)).ToList();
+		List<RaycastHit> listOut = hits.ToList().OrderBy(a => a.distance).ToList();
 		hits = listOut.ToArray();
 		return hits;
 	}

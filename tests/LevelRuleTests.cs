@@ -54,6 +54,21 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Fact]
+		public void Penetration_ObstaclesCountInTheOrderTheBulletMeetsThem()
+		{
+			// a long wall whose near end is before the target and whose middle is behind it: the rifle's second obstacle
+			Host host = InLevel.Enter(2, loaded: () =>
+			{
+				MissionManager.Instance.MissionGuntype = MissionManager.GunType.Assault;
+				GameObject wall = new GameObject("Wall");
+				wall.transform.position = new Vector3(0, 1.5f, 20);
+				wall.AddComponent<BoxCollider>().size = new Vector3(1, 3, 17);
+			});
+			host.Shoot("Middle");
+			Assert.Contains("Middle", InLevel.Alive());
+		}
+
+		[Fact]
 		public void ShotgunSpread_AShotBetweenTwoZombiesKillsBothWithTheComboScore()
 		{
 			Host host = InLevel.Enter(2);
