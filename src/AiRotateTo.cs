@@ -26,7 +26,7 @@ public class AiRotateTo : AiTask
 		Quaternion goalRot = Quaternion.RotateTowards( localTransform.localRotation, Quaternion.Euler(RotateGoal), Speed * Time.deltaTime);
 		localTransform.localRotation = goalRot;
 		
-		if (goalRot.eulerAngles == RotateGoal)
+		if (Quaternion.Angle(goalRot, Quaternion.Euler(RotateGoal)) == 0)
 			ReportTaskDone();
 	}
 }

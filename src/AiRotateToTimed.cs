@@ -33,7 +33,7 @@ public class AiRotateToTimed : AiTask
 		Quaternion goalRot = Quaternion.RotateTowards( localTransform.localRotation, Quaternion.Euler(RotateGoal), Speed * Time.deltaTime);
 		localTransform.localRotation = goalRot;
 		
-		if (goalRot.eulerAngles == RotateGoal)
+		if (Quaternion.Angle(goalRot, Quaternion.Euler(RotateGoal)) == 0)
 		{
 			Debug.Log("DONE");
 			ReportTaskDone();

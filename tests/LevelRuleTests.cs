@@ -228,12 +228,19 @@ namespace ZombieSnipe.Tests
 		#endregion
 
 		#region zombie AI and zones
-		[Fact]
-		public void RotateTo_TurnsTheZombieToItsGoal()
+		[Theory]
+		[InlineData(180, 180)]
+		[InlineData(-90, 270)]	// a goal given as a negative angle
+		public void RotateTo_TurnsTheZombieToItsGoal_AndIsDone(float goal, float angle)
 		{
-			Host host = InLevel.Enter(9, loaded: () => GameObject.Find("Boss").transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0)));
-			host.Wait(1);
-			Assert.Equal(180, GameObject.Find("Boss").transform.eulerAngles.y, 1);
+			Host host = InLevel.Enter(9, loaded: () =>
+			{
+				GameObject.Find("Boss").transform.rotation = Quaternion.Euler(new Vector3(0, 90, 0));
+				GameObject.Find("Boss").GetComponentInChildren<AiRotateTo>().RotateGoal = new Vector3(0, goal, 0);
+			});
+			host.Wait(2);
+			Assert.Equal(angle, GameObject.Find("Boss").transform.eulerAngles.y, 1);
+			Assert.True(GameObject.Find("Boss").GetComponentInChildren<AiRotateTo>().HasBeenRunOnce);
 		}
 
 		[Fact]
