@@ -3,6 +3,7 @@ using UnityEngine;
 public class ObjectAnimation : MonoBehaviour
 {
 		Transform localTransform;
+		Vector3 startPosition;
 
 		public Vector3 MovementOffset = Vector3.zero;
 		public float  Speed = 1;
@@ -10,6 +11,7 @@ public class ObjectAnimation : MonoBehaviour
 		private void Start ()
 		{
 				localTransform = transform;
+				startPosition = localTransform.localPosition;
 		}
 	
 
@@ -20,7 +22,7 @@ public class ObjectAnimation : MonoBehaviour
 
 		private void MoveObject ()
 		{
-				Vector3 destination = localTransform.localPosition + MovementOffset * Mathf.Sin (Time.time * Speed);
+				Vector3 destination = startPosition + MovementOffset * Mathf.Sin (Time.time * Speed);
 				localTransform.localPosition = destination;
 		}
 }

@@ -244,6 +244,22 @@ namespace ZombieSnipe.Tests
 		}
 
 		[Fact]
+		public void ObjectAnimation_TheSignSwaysAboutWhereItStands()
+		{
+			Host host = InLevel.Enter(9, start: false);
+			Transform sign = GameObject.Find("Sign").transform;
+			float low = 3, high = 3;
+			for (int i = 0; i < 200; i++)
+			{
+				host.Wait(Host.FrameLength);
+				low = Mathf.Min(low, sign.position.y);
+				high = Mathf.Max(high, sign.position.y);
+			}
+			Assert.InRange(low, 2.989f, 2.992f);
+			Assert.InRange(high, 3.008f, 3.011f);
+		}
+
+		[Fact]
 		public void ParticleEnd_TheParticleAppearsOnceWhereTheWalkEnds()
 		{
 			Host host = InLevel.Enter(3);
