@@ -119,6 +119,7 @@ public class ScopePost : MonoBehaviour
     {
         if (ScopeMovement.Instance == null)
         {
+            Graphics.Blit(source, destination);
             return;
         }
 
