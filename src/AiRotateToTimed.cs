@@ -6,6 +6,7 @@ public class AiRotateToTimed : AiTask
 	private Transform localTransform;
 	public float Speed = 100;
 	public float timer = 1.0f;
+	private float startTimer;
 	
 	void Update()
 	{
@@ -26,6 +27,13 @@ public class AiRotateToTimed : AiTask
 		base.Initialize(brain);
 		localTransform = brain.transform;
 		enabled = false;
+		startTimer = timer;
+	}
+	
+	public override void StartTask()
+	{
+		base.StartTask();
+		timer = startTimer;
 	}
 	
 	private void RotateToGoal()

@@ -18,7 +18,7 @@ public class FailIfMultipleReachMission : Mission
 	
 	public override void CheckIfComplete ()
 	{
-		if(objective == null)
+		if(objective == null || IsComplete)
 			return;
 	
 		if (noOfMobsReached < FailAmount)

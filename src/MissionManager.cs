@@ -109,7 +109,7 @@ public class MissionManager : MonoBehaviour {
                     failIfCompleted = true;
                 break;
             }
-            else if (missionCheck.GetInstanceID() != mission.GetInstanceID() && !missionCheck.IsComplete && FailIfWrongOrder) {
+            else if (missionCheck.GetInstanceID() != mission.GetInstanceID() && !missionCheck.IsComplete && missionCheck.TypeOfMission == Mission.MissionType.SuccessMission && FailIfWrongOrder) {
                 correctOrderMaintained = false;
                 break;
             }

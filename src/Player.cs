@@ -62,7 +62,7 @@ public class Player : MonoBehaviour {
 
 	public float FireSpeed {
 		get { return fireSpeed; }
-		set { fireSpeed = value; }
+		set { fireSpeed = value; timeUntilReloadSound = -1; }
 	}
 
 	public int Penetration {
@@ -129,9 +129,7 @@ public class Player : MonoBehaviour {
 
 		RaycastHit hit;
 		// Only zones, which collider are traps, can be hovered.
-		if (!Physics.Raycast(screenRay.origin, screenRay.direction, out hit, 100)) return;
-
-		Trap trap = hit.collider.GetComponent<Trap>();
+		Trap trap = Physics.Raycast(screenRay.origin, screenRay.direction, out hit, 100) ? hit.collider.GetComponent<Trap>() : null;
 		// Nothing should be hovered, if we just are not pointing at any trap. 
 		if (trap == null) {
 			if (hoveredTrap != null) {
@@ -214,7 +212,8 @@ public class Player : MonoBehaviour {
 				gameObject.GetComponent<BoomGun>().FireParticle(rayLocal);
 				
 				RaycastHit hit;
-				Physics.Raycast(screenRay.origin, screenRay.direction, out hit, 100);
+				if (!Physics.Raycast(screenRay.origin, screenRay.direction, out hit, 100))
+					hit.point = screenRay.origin + screenRay.direction * 100;	// nothing in range: the boom at the end of it
 				StartCoroutine( gameObject.GetComponent<BoomGun>().ProduceBoomRoutine(hit.point) );
 			}
 	
