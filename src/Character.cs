@@ -114,11 +114,7 @@ public class Character : MonoBehaviour
 		
 		ZombieManager.Instance.RemoveZombie(this);
 		
-		if (inZoneObject != null)
-		{
-			inZoneObject.Deactivate();
-			inZoneObject = null;
-		}
+		ToggleTrapZoneInfo(false, DamageTextGui.ScoreType.Hit);
 		
 		GooglePlay.ReportAchievement(GooglePlay.Achievements.ZombieKiller);
 		GooglePlay.IncreaseAchievementProgress(GooglePlay.Achievements.ZombieSlayer);
@@ -141,11 +137,7 @@ public class Character : MonoBehaviour
 		
 		ZombieManager.Instance.RemoveZombie(this);
 		
-		if (inZoneObject != null)
-		{
-			inZoneObject.Deactivate();
-			inZoneObject = null;
-		}
+		ToggleTrapZoneInfo(false, DamageTextGui.ScoreType.Hit);
 	}
 	
 	public void SpawnDamageText(int comboCount, DamageTextGui.ScoreType scoreType)

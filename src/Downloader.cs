@@ -220,11 +220,6 @@ public class Downloader : MonoBehaviour
 						compare = true;
 						break;
 					}
-					if(files[i].Name.Contains("SkinPack_"))
-					{
-						compare = true;
-						break;
-					}
 				}
 				if(!compare)
 				{

@@ -23,6 +23,9 @@ namespace ZombieSnipe.Tests
 		/// <summary>From the shop: the owned Funk skin (four after the worn Santa) put on, the shop closed.</summary>
 		public const string WearFunk = "click MainMenu OnClickingShowShop\nclick Shop OnPressingSkinsTab\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick Shop OnPressingNextSkin\nclick UseSkinBtn OnPressingUseSkin\nclick Shop OnPressingClose";
 
+		/// <summary>Prefs of a player who owns the Funk skin and wears Santa.</summary>
+		public static void OwnFunk() { PlayerPrefs.SetInt("Progress", 10); PlayerPrefs.SetInt("Skin_3", 1); PlayerPrefs.SetInt("Skin_11", 1); PlayerPrefs.SetInt("CurrentSkin", 11); }
+
 		public static string DaysAgo(int days) { return DateTime.Today.AddDays(-days).ToString("yy-MM-dd"); }
 
 		public static void PutRegionOnDisk(string data, int region, string name = null)
@@ -227,7 +230,7 @@ namespace ZombieSnipe.Tests
 		{
 			string data = Play.NewDataFolder();
 			File.Copy(Path.Combine(AppContext.BaseDirectory, "cdn", "SkinPack_Funk_2.unity"), Path.Combine(data, "SkinPack_Funk_2.unity"));
-			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetInt("Progress", 10); PlayerPrefs.SetInt("Skin_3", 1); PlayerPrefs.SetInt("Skin_11", 1); PlayerPrefs.SetInt("CurrentSkin", 11); }, data);
+			Host host = MenuPlay.StartWith(MenuPlay.OwnFunk, data);
 			host.Run(before);
 			host.Run("click MainMenu OnClickingSelectArea\nclick Area_1 OnPressingArea\nclick DownloadRegionWindow OnClickingDownload\nwait 3");
 			Assert.DoesNotContain("DownloadRegionWindow", MenuPlay.Open(host));

@@ -110,7 +110,7 @@ namespace ZombieSnipe.Tests
 		[Fact]
 		public void Download_ASkinDownloadAbortedInTheAreaWindowCanBeAskedAgain()
 		{
-			Host host = MenuPlay.StartWith(() => { PlayerPrefs.SetInt("Progress", 10); PlayerPrefs.SetInt("Skin_3", 1); PlayerPrefs.SetInt("Skin_11", 1); PlayerPrefs.SetInt("CurrentSkin", 11); });
+			Host host = MenuPlay.StartWith(MenuPlay.OwnFunk);
 			host.Run(MenuPlay.WearFunk + "\nclick MainMenu OnClickingSelectArea\nclick Area_1 OnPressingArea\nclick DownloadRegionWindow OnClickingDownload");
 			host.Run("click DownloadRegionWindow OnClickingClose\nclick DownloadRegionWindow OnClickingAbortDownload\nwait 1");
 			host.Run(MenuPlay.WearFunk.Replace("\nclick Shop OnPressingClose", "\nwait 2"));
