@@ -15,8 +15,8 @@ public class Downloader : MonoBehaviour
 
 	private bool isInhouse = false;
 
-	private string ixroNixPath = "/dltest/";
-	private string ixroNixHost = "files.example";
+	private string inhousePath = "/dltest/";
+	private string inhouseHost = "files.example";
 
 	private string amazonHost = "cdn.example";
 	private string amazonPath = "/";
@@ -128,7 +128,7 @@ public class Downloader : MonoBehaviour
 		}
 		else
 		{
-			callback.Invoke(2, null);	// The files was not available on disk.
+			callback.Invoke((int)DownloadMessages.LoadingError, null);	// The files was not available on disk.
 		}
 	}
 
@@ -173,7 +173,7 @@ public class Downloader : MonoBehaviour
 		else
 		{
 			Debug.Log ("Could not find skin files on disk: " + skinFileName);
-			callback.Invoke(2, null);	// The files was not available on disk.
+			callback.Invoke((int)DownloadMessages.LoadingError, null);	// The files was not available on disk.
 		}
 	}
 
@@ -272,7 +272,7 @@ public class Downloader : MonoBehaviour
 			string url;
 			if(isInhouse)
 			{
-				url = "https://" + ixroNixHost + ixroNixPath + fileToDownload;
+				url = "https://" + inhouseHost + inhousePath + fileToDownload;
 			}
 			else
 			{
@@ -302,7 +302,7 @@ public class Downloader : MonoBehaviour
 				Action<int, UnityEngine.Object[]> callback = DequeueCallback(fileToDownload);
 				if(callback != null)
 				{
-					callback.Invoke(1, null);	// Downloading error
+					callback.Invoke((int)DownloadMessages.DownloadingError, null);
 				}
 			}
 			else 
@@ -342,7 +342,7 @@ public class Downloader : MonoBehaviour
 			Action<int, UnityEngine.Object[]> callback = DequeueCallback(fileId);
 			if(callback != null)
 			{
-				callback.Invoke(2, null);		// Loading error
+				callback.Invoke((int)DownloadMessages.LoadingError, null);
 			}
 		} 
 		else 
@@ -352,7 +352,7 @@ public class Downloader : MonoBehaviour
 			Action<int, UnityEngine.Object[]> callback = DequeueCallback(fileId);
 			if(callback != null)
 			{
-				callback.Invoke(0, data);
+				callback.Invoke((int)DownloadMessages.NoIssues, data);
 			}
 			Debug.Log (fileName + " has been successfully been loaded to the memory.");
 		}
