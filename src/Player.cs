@@ -342,11 +342,11 @@ public class Player : MonoBehaviour {
 			{
 				if (MissionManager.Instance.MissionGuntype == MissionManager.GunType.Sniper)
 				{
-					timeUntilReloadSound = fireSpeed - SoundManager.Instance.ArrayOfClips[17].length;
+					timeUntilReloadSound = fireSpeed - SoundManager.Instance.ArrayOfClips[(int)SoundManager.SoundClip.GunReloading].length;
 				}
 				else if (MissionManager.Instance.MissionGuntype == MissionManager.GunType.Shotgun)
 				{
-					timeUntilReloadSound = fireSpeed - SoundManager.Instance.ArrayOfClips[17].length;
+					timeUntilReloadSound = fireSpeed - SoundManager.Instance.ArrayOfClips[(int)SoundManager.SoundClip.GunReloading].length;
 				}
 			}
 			yield return new WaitForSeconds(timeUntilReloadSound);
