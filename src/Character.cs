@@ -107,7 +107,7 @@ public class Character : MonoBehaviour
 		
 		TurnOnRigidBodies();
 		
-		AddForceToJoins(point, hitVector - Vector3.up * 0.5f, 200);
+		AddForceToJoints(point, hitVector - Vector3.up * 0.5f, 200);
 		MissionManager.Instance.ReportCharacterHit(this);
 		
 		ParticleManager.Instance.SpawnParticle(HitParticle, point);
@@ -305,7 +305,7 @@ public class Character : MonoBehaviour
 		listOfRigidBodies[0].AddForce(Vector3.up * 200000 * Time.deltaTime);
 	}
 	
-	void AddForceToJoins(Vector3 point, Vector3 vector, float force)
+	void AddForceToJoints(Vector3 point, Vector3 vector, float force)
 	{
 		for (int i = 0; i < listOfRigidBodies.Count; i++)
 		{
@@ -318,7 +318,7 @@ public class Character : MonoBehaviour
 		}
 	}
 	
-	void AddExplosionForceToJoins(float force, Vector3 explosionPoint)
+	void AddExplosionForceToJoints(float force, Vector3 explosionPoint)
 	{
 		for (int i = 0; i < listOfRigidBodies.Count; i++)
 		{

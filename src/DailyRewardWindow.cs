@@ -59,29 +59,29 @@ public class DailyRewardWindow : MonoBehaviour
 			return;
 		}
 
-        string[] lastDayPlayed      = savedDate.Split(new char[] { '-' });
-        string[] currentDayPlay     = currentDate.Split(new char[] { '-' });
+        string[] lastDateParts      = savedDate.Split(new char[] { '-' });
+        string[] currentDateParts   = currentDate.Split(new char[] { '-' });
 
-        int lastYearPlayed          = System.Convert.ToInt32(lastDayPlayed[0]);
-        int lastMonthPlayed         = System.Convert.ToInt32(lastDayPlayed[1]);
-        int lastDayPlayed2          = System.Convert.ToInt32(lastDayPlayed[2]);
+        int lastYearPlayed          = System.Convert.ToInt32(lastDateParts[0]);
+        int lastMonthPlayed         = System.Convert.ToInt32(lastDateParts[1]);
+        int lastDayPlayed           = System.Convert.ToInt32(lastDateParts[2]);
 
-        int currentYearPlay         = System.Convert.ToInt32(currentDayPlay[0]);
-        int currentMonthPlay        = System.Convert.ToInt32(currentDayPlay[1]);
-        int currentDayPlay2         = System.Convert.ToInt32(currentDayPlay[2]);
+        int currentYearPlay         = System.Convert.ToInt32(currentDateParts[0]);
+        int currentMonthPlay        = System.Convert.ToInt32(currentDateParts[1]);
+        int currentDayPlay          = System.Convert.ToInt32(currentDateParts[2]);
 
 		// Check year. One new year
-		if (currentYearPlay == lastYearPlayed + 1 && lastMonthPlayed == 12 && lastDayPlayed2 == 31 && currentMonthPlay == 1 && currentDayPlay2 == 1) 
+		if (currentYearPlay == lastYearPlayed + 1 && lastMonthPlayed == 12 && lastDayPlayed == 31 && currentMonthPlay == 1 && currentDayPlay == 1) 
         {
 			giveBonus = true;
 		}
 		// Check month. Month gone by
-		else if(currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed + 1 && currentDayPlay2 == 1 && IsLastDayOfMonth(lastMonthPlayed, lastDayPlayed2)) 
+		else if(currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed + 1 && currentDayPlay == 1 && IsLastDayOfMonth(lastMonthPlayed, lastDayPlayed)) 
         {
 			giveBonus = true;
 		}
 		// Check day. One new day
-		else if (currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed && currentDayPlay2 - lastDayPlayed2 == 1)
+		else if (currentYearPlay == lastYearPlayed && currentMonthPlay == lastMonthPlayed && currentDayPlay - lastDayPlayed == 1)
         {
 			giveBonus = true;
 		}

@@ -220,14 +220,14 @@ public class Player : MonoBehaviour {
 			bool hitFirstObstacle = false;
 			hits = SortHits(hits);
 			
-			int i2 = 0;
+			int hitCount = 0;
 			for (int j = 0; j < hits.Length; j++) {
 				RaycastHit hitLocal = hits[j];	// Our hit local object
 				HeldTrap ht = hitLocal.collider.GetComponent<HeldTrap>();
 				Transform objectRootTsf = hitLocal.collider.transform.root;
 				Character body = objectRootTsf.GetComponent<Character>();
 				if (hitLocal.collider == null) continue;
-				i2++;
+				hitCount++;
 				#region hit processing
 				if (ht != null) {
 					HitInteractiveObj(ht);
@@ -243,7 +243,7 @@ public class Player : MonoBehaviour {
 					if (interactiveObj != null) {
 						if (HitInteractiveObj(interactiveObj)) fireTrapHit = true;
 						hitFirstObstacle = true;
-					} else if (i2 >= penetration && penetration != -1) {
+					} else if (hitCount >= penetration && penetration != -1) {
 						break;
 					}
 				}			

@@ -26,7 +26,7 @@ public class StartingLevelGui : MonoBehaviour
 	public Texture2D[] CountDownTextures;
 	
 	private System.Action activateCallback;
-	private float timerErrror;
+	private float timerError;
 	
 	public ShopGui ShopGuiObj;
 	
@@ -40,7 +40,7 @@ public class StartingLevelGui : MonoBehaviour
 	public GameObject ErrorWindowPrefab;
 	public GameObject CentralAnchor;
 
-	public static bool isShowingErrrorWindow = false;
+	public static bool isShowingErrorWindow = false;
 
 	public static bool IsActive{get; set;}
 	
@@ -62,7 +62,7 @@ public class StartingLevelGui : MonoBehaviour
 	
 	private void Start ()
 	{
-		timerErrror = 0.0f;
+		timerError = 0.0f;
 		ShowLevelInfo();
 	}
 	
@@ -73,9 +73,9 @@ public class StartingLevelGui : MonoBehaviour
 			GuiManager.Instance.OnClickingShowSettings();
 		}
 		
-		if(timerErrror > 0.0f)
+		if(timerError > 0.0f)
 		{
-			timerErrror -= Time.deltaTime * 1.0f;
+			timerError -= Time.deltaTime * 1.0f;
 		}
 	}
 	

@@ -923,28 +923,28 @@ public static class Translator{
 	}
 
 	public static string GetText(string key){
-		Dictionary<string,string> dlangDict = englishDict;
+		Dictionary<string,string> langDict = englishDict;
 		
 		if (language == Languages.English) {
-			dlangDict = englishDict;
+			langDict = englishDict;
 		} else if (language == Languages.Swedish) {
-			dlangDict = swedishDict;
+			langDict = swedishDict;
 		} else if (language == Languages.French) {
-			dlangDict = frenchDict;
+			langDict = frenchDict;
 		} else if (language == Languages.German) {
-			dlangDict = germanDict;
+			langDict = germanDict;
 		} else if (language == Languages.Spanish) {
-			dlangDict = spanishDict;
+			langDict = spanishDict;
 		} else if (language == Languages.Russian) {
-			dlangDict = russianDict;
+			langDict = russianDict;
 		} else if (language == Languages.Italian) {
-			dlangDict = italianDict;
+			langDict = italianDict;
 		} else if (language == Languages.Portugese) {
-			dlangDict = portugeseDict;
+			langDict = portugeseDict;
 		}
 		
-		if (dlangDict.ContainsKey(key)) {
-			return dlangDict [key];
+		if (langDict.ContainsKey(key)) {
+			return langDict [key];
 		} else {
 			if (Settings.DevMode) {
 				return "String not found [" + key + "]";
