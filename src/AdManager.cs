@@ -76,7 +76,7 @@ public class AdManager : MonoBehaviour
         string time = mins + ":" + seconds;
 
         AnalyticsManager.ReportCustomVariable("PlayTime", time);
-        FacebookWrap.Instance.SendEvent("PlayTime", (float)mins);
+        FacebookWrap.Instance.SendEvent("PlayTime", mins);
     }
     #endregion
 
@@ -185,7 +185,7 @@ public class AdManager : MonoBehaviour
         // Actual display
         if (instance.levelsSinceLastVideo == 0 ||
             instance.levelsSinceLastVideo == 1 ||
-            Instance.levelsSinceLastVideo == 4 ||
+            instance.levelsSinceLastVideo == 4 ||
             instance.levelsSinceLastVideo == 5)
         {            
             Interstitials.Instance.Display(Interstitials.Kind.ANYWHERE, "BetweenLevels");

@@ -27,9 +27,7 @@ public class AiTeleport : AiTask
 	
 	private void MoveToPoint()
 	{
-		Vector3 pos = localTransform.position;
-		pos = EndPoint.transform.position;
-		localTransform.position = pos;
+		localTransform.position = EndPoint.position;
 		
 		ReportTaskDone();
 	}

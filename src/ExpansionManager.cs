@@ -104,7 +104,7 @@ public static class ExpansionManager
 		{
 			Downloader.Instance.LoadRegionIfAvailable(
 				currentRegionFiles[i], 
-				new Action<int, UnityEngine.Object[]>(OnLoadedRegionBundleComplete));
+				OnLoadedRegionBundleComplete);
 		}
 	}
 	
@@ -116,7 +116,7 @@ public static class ExpansionManager
 		// Start download of the given region
 		Downloader.Instance.DownloadRegion(
 			string.Format ("Expansion_{0}_{1}.unity", region, GetRegionVersionNumber(region)),
-			new Action<int, UnityEngine.Object[]>(OnDownloadComplete));
+			OnDownloadComplete);
 	}
 	
 	public static void AbortDownload()

@@ -305,14 +305,11 @@ public class Player : MonoBehaviour {
 	}
 
 	private List<Character> SortZombieDistances(List<Character> listIn) {
-		List<Character> listOut = listIn.OrderBy(a => Vector3.Distance(screenRay.origin, a.transform.position)).ToList();
-		return listOut;
+		return listIn.OrderBy(a => Vector3.Distance(screenRay.origin, a.transform.position)).ToList();
 	}
 
 	private RaycastHit[] SortHits(RaycastHit[] hits) {
-		List<RaycastHit> listOut = hits.ToList().OrderBy(a => a.distance).ToList();
-		hits = listOut.ToArray();
-		return hits;
+		return hits.OrderBy(a => a.distance).ToArray();
 	}
 
 	private void HitCharacter(Character character, Vector3 point, Vector3 hitVector) {
@@ -371,7 +368,7 @@ public class Player : MonoBehaviour {
 	}
 	#endregion
 	
-	#region Missc methods
+	#region Misc methods
 	
 	private void ToggleHighlight(bool isActive) {
 		HighlightedObject ho = hoveredTrap.GetComponent<HighlightedObject>();

@@ -197,8 +197,8 @@ public class StoryGui : MonoBehaviour
             position.Set(92f, 619f, 0f);
         }
 
-        float xRatio = (float)Screen.width / 1024f;
-        float yRatio = (float)Screen.height / 768f;
+        float xRatio = Screen.width / 1024f;
+        float yRatio = Screen.height / 768f;
 
         position.x *= xRatio;
         position.y *= yRatio;

@@ -239,7 +239,7 @@ public class VictoryScreenGui : MonoBehaviour
 		NextLevelBtn.SetActive(false);
 		NextAreaBtn.SetActive(true);
 		
-		int region = Mathf.RoundToInt(levelId/10);
+		int region = levelId / 10;
 		if(region == 1)
 		{
 			SkinManager.UnlockSkin(SkinManager.Skins.Medical);
