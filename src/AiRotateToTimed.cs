@@ -16,7 +16,7 @@ public class AiRotateToTimed : AiTask
 		RotateToGoal();
 		Debug.Log("Timer:" + timer);
 		if(timer > 0)
-		{	timer -= 1.0f * Time.deltaTime;
+		{	timer -= Time.deltaTime;
 			if(timer <= 0)
 				ReportTaskDone();
 		}

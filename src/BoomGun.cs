@@ -89,7 +89,7 @@ public class BoomGun : MonoBehaviour {
     }
 
     private void Update() {
-        soundLastPlayed -= Time.deltaTime * 1f;
+        soundLastPlayed -= Time.deltaTime;
     }
 
 }

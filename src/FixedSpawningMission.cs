@@ -5,7 +5,7 @@ public class FixedSpawningMission : Mission {
     public Character[] ArrayOfSpawningMobs;
     public Transform[] ArrayOfSpawnPoints;
     public int NoOfSpawns = 50;
-    public Vector2 SpawnDelayMinMax = new Vector3(0.5f, 1.5f);
+    public Vector2 SpawnDelayMinMax = new Vector2(0.5f, 1.5f);
    
     private List<Character> spawnedMobs = new List<Character>();
     private string missionText = string.Empty;

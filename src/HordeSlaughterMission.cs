@@ -8,7 +8,7 @@ public class HordeSlaughterMission : Mission {
     public float MissionTimeInSeconds = 60f;
 
     private List<Character> spawnedMobs = new List<Character>();
-    private Vector2 spawnDelayMinMax = new Vector3(0.5f, 1.5f);
+    private Vector2 spawnDelayMinMax = new Vector2(0.5f, 1.5f);
     private int kills;
     private float nextSpawning;
     private int maxSpawns = 10;

@@ -75,7 +75,7 @@ public class StartingLevelGui : MonoBehaviour
 		
 		if(timerError > 0.0f)
 		{
-			timerError -= Time.deltaTime * 1.0f;
+			timerError -= Time.deltaTime;
 		}
 	}
 	

@@ -41,7 +41,7 @@ public class ZombieSoundSets : MonoBehaviour
 	private void Update ()
 	{
 		if (timer > 0)
-			timer -= Time.deltaTime * 1;
+			timer -= Time.deltaTime;
 
 		if (stopZombieGrowl) {
 			scoreGrowlAudioSource.volume *= 0.9f;
