@@ -88,8 +88,7 @@ public class DownloadRegionWindow : MonoBehaviour
 		SkinRewardContainer.SetActive(rewardData.RewardType == ExpansionManager.RewardTypes.Skin);
 		StarRewardContainer.SetActive(rewardData.RewardType == ExpansionManager.RewardTypes.Stars);
 		
-		SkinLabel.text = Translator.GetText(rewardData.
-		Skin.ToString());
+		SkinLabel.text = Translator.GetText(rewardData.Skin.ToString());
 		StarLabel.text = rewardData.Stars.ToString();
 		
 		if (area + 1 < 10) {

@@ -5,7 +5,7 @@ public class HeldTrap : Trap {
 	
 	protected override void Start() {
 		base.Start();
-		// Caching a character that though trap to run.
+		// Caching the character that carries the trap.
 		rootCharacter = localTransform.root.GetComponent<Character>();
 	}
 

@@ -62,7 +62,7 @@ public class SettingsWindowGui : MonoBehaviour {
 
 	void SaveScopeSpeed()
 	{
-		PlayerPrefs.SetFloat("ScopeSpeed", ScopeMovement.DragSpeed);;
+		PlayerPrefs.SetFloat("ScopeSpeed", ScopeMovement.DragSpeed);
 	}
 
 
