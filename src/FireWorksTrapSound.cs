@@ -7,7 +7,7 @@ public class FireWorksTrapSound : MonoBehaviour {
 	private void Start () {
 		AudioClip clip = FireWorkSounds[Random.Range(0, FireWorkSounds.Count)];
 		
-		StartCoroutine(SoundManager.Instance.PlanClipDelayed ( clip, transform.position, true, Random.Range (0.1f, 0.15f) ));
+		StartCoroutine(SoundManager.Instance.PlayClipDelayed ( clip, transform.position, true, Random.Range (0.1f, 0.15f) ));
 	}
 	
 	private void OnDestroy () {

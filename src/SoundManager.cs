@@ -132,14 +132,14 @@ public class SoundManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Plans the clip delayed. (Same as PlayClip but with a set delay)
+	/// Plays the clip delayed. (Same as PlayClip but with a set delay)
 	/// </summary>
 	/// <returns>The clip delayed.</returns>
 	/// <param name="aClip">A clip.</param>
 	/// <param name="pos">Position.</param>
 	/// <param name="setVolume">If set to <c>true</c> set volume.</param>
 	/// <param name="delay">Delay.</param>
-	public IEnumerator PlanClipDelayed (AudioClip aClip, Vector3 pos = default(Vector3), bool setVolume = false, float delay = 0)
+	public IEnumerator PlayClipDelayed (AudioClip aClip, Vector3 pos = default(Vector3), bool setVolume = false, float delay = 0)
 	{
 		yield return new WaitForSeconds(delay);
 		PlayClip (aClip, pos, setVolume);
